@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class StageManager : MonoBehaviour
+{
+		private GameObject Prefab;
+		
+		// Use this for initialization
+		void Start ()
+		{
+				Prefab = Resources.Load<GameObject> (PlayerPrefs.GetString ("StageNumber"));
+				Instantiate (Prefab, Prefab.transform.position, Prefab.transform.rotation);
+		}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResetHintnumber : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		PlayerPrefs.SetInt ("WatchHintcount", 0);
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CharaStepSE : MonoBehaviour {
+	public AudioClip stepse;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	void ShotStepSE(){
+		gameObject.GetComponent<SEManager>().SEShot(stepse);
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CanvasActive : MonoBehaviour
+{
+	// Use this for initialization
+	void Start()
+	{
+	}
+
+	public void Activechange()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,794 @@
+public class DeathJudge : UnityEngine.MonoBehaviour {
+    public bool is_death;
+    private UnityEngine.GameObject player;
+    public UnityEngine.AudioClip deathse;
+    private int countdown;
+    private int countdownfirstset;
+    public bool tutorial;
+    private UnityEngine.GameObject tutorialchara;
+    private UnityEngine.GameObject CharaCenter;
+    public DeathJudge() : base() {}
+    private void Start() {
+        this.is_death = false;
+        this.countdownfirstset = 75;
+        this.countdown = this.countdownfirstset;
+        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.CharaCenter = !this.tutorial ? UnityEngine.GameObject.Find("CharaCenter") : UnityEngine.GameObject.Find("TutorialCharaCenter");
+        return;
+    }
+    private void Update() {
+        if (!this.tutorial) {
+            if (this.is_death && this.countdown >= 0) {
+                this.Invalid_ColRid();
+                UnityEngine.Time.timeScale = 1f;
+                this.player.GetComponent<GameMode>().gamemode = GameMode.Gamemode.death;
+                this.Death_Animation();
+                this.countdown--;
+                if (this.countdown == 0) {
+                    this.player.GetComponent<Reset>().ResetObj();
+                }
+            }
+        } else {
+            if (this.tutorial && this.is_death) {
+                ((UnityEngine.Behaviour)this.gameObject.GetComponent<Move>()).enabled = false;
+                this.Invalid_ColRid();
+                this.Death_Animation();
+                this.countdown--;
+                if (this.countdown == 0) {
+                    this.CreateTutorialChara();
+                    UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+                }
+            }
+        }
+        return;
+    }
+    private void CreateTutorialChara() {
+        this.tutorialchara = (UnityEngine.GameObject)UnityEngine.Resources.Load("TutorialCharactor");
+        UnityEngine.GameObject chara = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.tutorialchara, (UnityEngine.Vector3)this.gameObject.GetComponent<LoopPosition>().startpos, new UnityEngine.Quaternion(0f, 0f, 0f, 0f));
+        chara.transform.SetParent(UnityEngine.GameObject.Find("Tutorial").transform);
+        chara.name = ((UnityEngine.Object)this.gameObject).name;
+        return;
+    }
+    private void DeathSE() {
+        this.gameObject.GetComponent<SEManager>().SEShot(this.deathse);
+        return;
+    }
+    private void Invalid_ColRid() {
+        ((UnityEngine.Behaviour)this.gameObject.GetComponent<UnityEngine.BoxCollider2D>()).enabled = false;
+        foreach (UnityEngine.Transform child in this.transform) {
+            if (child.name != "BlockJudge5(BackBlock)" && child.name != "CharaCenter" && child.name != "TutorialCharaCenter") {
+                ((UnityEngine.Behaviour)child.gameObject.GetComponent<UnityEngine.BoxCollider2D>()).enabled = false;
+            }
+        }
+        this.gameObject.GetComponent<UnityEngine.Rigidbody2D>().isKinematic = true;
+        return;
+    }
+    private void Death_Animation() {
+        if (this.countdown == this.countdownfirstset) {
+            this.gameObject.GetComponent<UnityEngine.Animator>().SetBool("death", true);
+            if (!this.tutorial) {
+                this.DeathSE();
+            }
+        }
+        if (this.countdown <= this.countdownfirstset) {
+            if (this.tutorial) {
+                this.CharaCenter = UnityEngine.GameObject.Find("TutorialCharaCenter");
+            }
+            this.transform.RotateAround(new UnityEngine.Vector3(this.CharaCenter.transform.position.x, this.CharaCenter.transform.position.y, 0f), this.transform.forward, UnityEngine.Time.deltaTime * 360f);
+            UnityEngine.Vector3 pos = this.gameObject.transform.position;
+            pos.y -= 0.05f;
+            this.gameObject.transform.position = pos;
+        }
+        return;
+    }
+}
+
+public class EnemyJudge : UnityEngine.MonoBehaviour {
+    public EnemyJudge() : base() {}
+    private void Start() {
+    }
+    private void OnCollisionStay2D(UnityEngine.Collision2D other) {
+        if (other.gameObject.tag == "Enemy") {
+            this.gameObject.GetComponentInParent<DeathJudge>().is_death = true;
+        }
+        return;
+    }
+}
+
+public class GetItem : UnityEngine.MonoBehaviour {
+    private UnityEngine.AudioClip itemse;
+    private UnityEngine.GameObject player;
+    private int maxitemcnt;
+    public bool completeitem;
+    private int itemcurrent;
+    private UnityEngine.GameObject item_max;
+    private UnityEngine.GameObject item_current;
+    public GetItem() : base() {}
+    private void Start() {
+        UnityEngine.GameObject[] items = UnityEngine.GameObject.FindGameObjectsWithTag("Item");
+        this.maxitemcnt = items.Length;
+        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        if (this.player.GetComponent<GameMode>().gamemode != GameMode.Gamemode.auto) {
+            this.itemcurrent = 0;
+            this.completeitem = false;
+            this.item_current = UnityEngine.GameObject.Find("item_current");
+            this.item_max = UnityEngine.GameObject.Find("item_max");
+            UnityEngine.Sprite sprite = UnityEngine.Resources.Load<UnityEngine.Sprite>("item_" + this.maxitemcnt);
+            this.item_max.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+            this.itemse = (UnityEngine.AudioClip)UnityEngine.Resources.Load("ItemSE");
+        }
+        return;
+    }
+    private void Update() {
+        if (this.player.GetComponent<GameMode>().gamemode != GameMode.Gamemode.auto) {
+            UnityEngine.Sprite sprite = UnityEngine.Resources.Load<UnityEngine.Sprite>("item_" + this.itemcurrent);
+            this.item_current.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+        }
+        return;
+    }
+    private void OnTriggerEnter2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Item") {
+            UnityEngine.Object.Destroy((UnityEngine.Object)other.gameObject);
+            this.PlaySE();
+            this.itemcurrent++;
+            if (this.maxitemcnt <= this.itemcurrent) {
+                this.completeitem = true;
+            }
+        }
+        return;
+    }
+    private void PlaySE() {
+        this.gameObject.GetComponentInParent<SEManager>().SEShot(this.itemse);
+        return;
+    }
+}
+
+public class GoalJudge : UnityEngine.MonoBehaviour {
+    private bool is_goal;
+    private UnityEngine.GameObject player;
+    private GameMode gamemode;
+    private int countdown;
+    public UnityEngine.AudioClip goalse;
+    public int stagenumber;
+    private bool gotostory;
+    private bool is_complete;
+    private bool tutorialend;
+    private bool tutorial_scenechange;
+    public GoalJudge() : base() {}
+    private void Start() {
+        this.countdown = 140;
+        this.is_goal = false;
+        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.gamemode = this.player.GetComponent<GameMode>();
+        return;
+    }
+    private void FixedUpdate() {
+        if (this.is_goal && this.countdown >= 0) {
+            this.countdown--;
+        }
+        if (this.countdown == 120) {
+            this.GoalSE();
+            this.gameObject.GetComponentInParent<UnityEngine.Animator>().SetBool("goal", true);
+        }
+        if (this.countdown == 0) {
+            if (this.stagenumber != 0) {
+                if (this.gameObject.GetComponent<GetItem>().completeitem || UnityEngine.PlayerPrefs.GetInt("Item" + this.stagenumber) == 2) {
+                    UnityEngine.PlayerPrefs.SetInt("Item" + this.stagenumber, 2);
+                }
+                else {
+                    UnityEngine.PlayerPrefs.SetInt("Item" + this.stagenumber, 1);
+                }
+                int stage = UnityEngine.PlayerPrefs.GetInt("Stage");
+                int world = UnityEngine.PlayerPrefs.GetInt("World");
+                if (this.stagenumber == stage) {
+                    if (stage < 64) {
+                        UnityEngine.PlayerPrefs.SetInt("Stage", stage + 1);
+                    }
+                    else {
+                        UnityEngine.PlayerPrefs.SetInt("ClearAllStage", 1);
+                    }
+                    if ((stage + 1) % 8 == 1) {
+                        if (stage != 64) {
+                            this.gotostory = true;
+                        }
+                        if (stage < 56) {
+                            UnityEngine.PlayerPrefs.SetInt("World", world + 1);
+                        }
+                    }
+                }
+                if (stage == 57 && world == 7) {
+                    int i;
+                    for (i = 1; i <= 56; i++) {
+                        if (UnityEngine.PlayerPrefs.GetInt("Item" + i) != 2) {
+                            break;
+                        }
+                        if (i == 56) {
+                            UnityEngine.PlayerPrefs.SetInt("World", 8);
+                        }
+                    }
+                }
+                if (UnityEngine.PlayerPrefs.GetInt("ClearAllStage") == 1 && UnityEngine.PlayerPrefs.GetInt("WatchLast") != 1) {
+                    int j;
+                    for (j = 1; j <= 64; j++) {
+                        if (UnityEngine.PlayerPrefs.GetInt("Item" + j) != 2) {
+                            break;
+                        }
+                        if (j == 64) {
+                            UnityEngine.PlayerPrefs.SetInt("ItemComplete", 1);
+                            this.is_complete = true;
+                        }
+                    }
+                }
+            }
+            if (this.gotostory && UnityEngine.PlayerPrefs.GetInt("Story" + (this.stagenumber / 8)) != 1) {
+                UnityEngine.PlayerPrefs.SetInt("Story" + (this.stagenumber / 8), 1);
+                FadeManager.Instance.LoadLevel("Story" + (this.stagenumber / 8), 0.35f);
+            }
+            else {
+                if (this.is_complete) {
+                    FadeManager.Instance.LoadLevel("Complete", 0.8f);
+                }
+                else {
+                    if (this.stagenumber != 0) {
+                        FadeManager.Instance.LoadLevel("Map", 0.1f);
+                    }
+                    else {
+                        this.tutorialend = true;
+                    }
+                }
+            }
+        }
+        if (this.stagenumber == 0 && this.tutorialend && UnityEngine.GameObject.Find("BundleManager").GetComponent<LoadBundle_Stage>().loadprogress == 1f && !this.tutorial_scenechange) {
+            this.tutorial_scenechange = true;
+            FadeManager.Instance.LoadLevel("Map", 0.1f);
+        }
+        return;
+    }
+    public void goaljump() {
+    }
+    private void OnTriggerEnter2D(UnityEngine.Collider2D other) {
+    }
+    private void GoalSE() {
+        this.gameObject.GetComponentInParent<SEManager>().SEShot(this.goalse);
+        return;
+    }
+    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+        if (other.transform.name == "AroundGoal") {
+            this.gameObject.GetComponentInParent<Move>().aroundgoal = true;
+            UnityEngine.Time.timeScale = 1f;
+        }
+        if (other.tag == "Goal" && this.gameObject.transform.parent.GetComponentInChildren<GroundJudge>().isGrouded) {
+            this.is_goal = true;
+            ((UnityEngine.Behaviour)this.gameObject.GetComponentInParent<DeathJudge>()).enabled = false;
+            this.gameObject.GetComponentInParent<UnityEngine.Animator>().SetBool("pause", true);
+            this.gamemode.gamemode = GameMode.Gamemode.goal;
+        }
+        return;
+    }
+    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+        if (other.transform.name == "AroundGoal") {
+            this.gameObject.GetComponentInParent<Move>().aroundgoal = false;
+        }
+        return;
+    }
+}
+
+public class GroundJudge : UnityEngine.MonoBehaviour {
+    public bool isGrouded;
+    private bool grndout;
+    public GroundJudge() : base() {}
+    private void Start() {
+        this.isGrouded = false;
+        this.grndout = true;
+        return;
+    }
+    private void FixedUpdate() {
+        if (this.grndout) {
+            this.isGrouded = false;
+        }
+        else {
+            this.isGrouded = true;
+        }
+        this.grndout = true;
+        return;
+    }
+    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block") {
+            this.grndout = false;
+        }
+        if (other.tag == "Field") {
+            this.grndout = false;
+        }
+        return;
+    }
+}
+
+public class Jump : UnityEngine.MonoBehaviour {
+    private GroundJudge groundjudge;
+    public bool jumpjudge;
+    private UnityEngine.Rigidbody2D rb;
+    private SEManager semanage;
+    private UnityEngine.AudioClip Jumpse;
+    public bool title;
+    private UnityEngine.GameObject player;
+    public bool tutorial;
+    public Jump() : base() {}
+    private void Start() {
+        this.Jumpse = (UnityEngine.AudioClip)UnityEngine.Resources.Load("jump08");
+        this.rb = this.gameObject.GetComponent<UnityEngine.Rigidbody2D>();
+        this.semanage = this.gameObject.GetComponent<SEManager>();
+        this.groundjudge = this.gameObject.GetComponentInChildren<GroundJudge>();
+        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        return;
+    }
+    private void FixedUpdate() {
+        if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.game || this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.auto || this.tutorial) {
+            UnityEngine.Physics2D.gravity = new UnityEngine.Vector3(0f, -9.81f);
+            if (this.groundjudge.isGrouded && this.gameObject.GetComponent<UnityEngine.Rigidbody2D>().velocity == UnityEngine.Vector2.zero) {
+                if (!this.jumpjudge || this.GetComponent<UnityEngine.Animator>().GetBool("jump")) {
+                    this.GetComponent<UnityEngine.Animator>().SetBool("jump", false);
+                }
+                else {
+                    if (!this.title) {
+                        this.JumpSE();
+                    }
+                    this.rb.velocity = new UnityEngine.Vector2(0f, 5f);
+                    this.GetComponent<UnityEngine.Animator>().SetBool("jump", true);
+                }
+                this.jumpjudge = false;
+            }
+        }
+        return;
+    }
+    private void JumpSE() {
+        if (this.gameObject.name == "Charactor") {
+            this.semanage.SEShot(this.Jumpse);
+        }
+        return;
+    }
+    private void goaljump() {
+        this.rb.velocity = new UnityEngine.Vector2(0f, 3.5f);
+        return;
+    }
+}
+
+public class JumpJudge : UnityEngine.MonoBehaviour {
+    public bool stopjudge;
+    public bool frontblock;
+    private Jump jump;
+    private JumpJudge3 jj3;
+    public JumpJudge() : base() {}
+    private void Start() {
+        this.jump = this.GetComponentInParent<Jump>();
+        this.jj3 = this.gameObject.GetComponentInChildren<JumpJudge3>();
+        this.jump.jumpjudge = false;
+        return;
+    }
+    private void FixedUpdate() {
+        if (this.stopjudge) {
+            ((UnityEngine.Behaviour)this.gameObject.GetComponent<UnityEngine.Collider2D>()).enabled = true;
+            this.gameObject.GetComponentInParent<UnityEngine.Rigidbody2D>().WakeUp();
+        }
+        return;
+    }
+    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block" || other.tag == "Field") {
+            if (!this.jj3.CancelJump) {
+                this.jump.jumpjudge = true;
+            }
+            else {
+                this.frontblock = true;
+            }
+            this.stopjudge = true;
+        }
+        return;
+    }
+    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block" || other.tag == "Field") {
+            this.jump.jumpjudge = false;
+            this.frontblock = false;
+            this.stopjudge = false;
+        }
+        return;
+    }
+}
+
+public class JumpJudge2 : UnityEngine.MonoBehaviour {
+    private Jump jump;
+    private GroundJudge gjc;
+    private bool onBlock;
+    private bool jumpflug;
+    public JumpJudge2() : base() {}
+    private void Start() {
+        this.jump = this.GetComponentInParent<Jump>();
+        this.jumpflug = false;
+        return;
+    }
+    private void FixedUpdate() {
+        if (!this.onBlock) {
+            this.gjc = this.gameObject.transform.parent.GetComponentInChildren<GroundJudge>();
+            if (this.gjc.isGrouded && this.jumpflug) {
+                this.jump.jumpjudge = true;
+            }
+            this.jumpflug = true;
+        }
+        else {
+            this.jumpflug = false;
+        }
+        return;
+    }
+    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block" || other.tag == "Field") {
+            this.onBlock = true;
+        }
+        return;
+    }
+    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block" || other.tag == "Field") {
+            this.onBlock = false;
+        }
+        return;
+    }
+}
+
+public class JumpJudge3 : UnityEngine.MonoBehaviour {
+    public bool CancelJump;
+    public JumpJudge3() : base() {}
+    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block" || other.tag == "Field") {
+            this.CancelJump = true;
+        }
+        return;
+    }
+    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block" || other.tag == "Field") {
+            this.CancelJump = false;
+        }
+        return;
+    }
+}
+
+public class LoopPosition : UnityEngine.MonoBehaviour {
+    public UnityEngine.Vector2 startpos;
+    public UnityEngine.Vector2 endpos;
+    public bool loop;
+    public LoopPosition() : base() {}
+    private void Start() {
+    }
+    private void FixedUpdate() {
+        if (this.gameObject.transform.position.x > this.endpos.x && this.loop) {
+            this.gameObject.GetComponent<DeathJudge>().is_death = false;
+            this.GetComponent<UnityEngine.Animator>().SetBool("death", false);
+            this.gameObject.transform.position = this.startpos;
+        }
+        return;
+    }
+}
+
+public class Move : UnityEngine.MonoBehaviour {
+    private bool hit;
+    private bool moveflug;
+    private bool isstop;
+    public bool aroundgoal;
+    private UnityEngine.Vector3 walk;
+    private float speed;
+    public float AutoModespeed;
+    public bool tutorial;
+    public int vec;
+    private UnityEngine.Quaternion ang;
+    private float fixedx;
+    private BackJudge bj;
+    private JumpJudge jj;
+    private GameMode gm;
+    private UnityEngine.GameObject player;
+    private UnityEngine.GameObject MoveCamera;
+    private UnityEngine.Vector2 prepos;
+    private int fixcount;
+    private int pausecount;
+    public Move() : base() {}
+    private void Start() {
+        this.player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
+        this.gm = this.player.GetComponent<GameMode>();
+        if (this.gm.gamemode == GameMode.Gamemode.auto || this.tutorial) {
+            this.GetComponent<UnityEngine.Animator>().SetBool("pause", false);
+        }
+        this.MoveCamera = UnityEngine.GameObject.Find("MoveCamera");
+        this.hit = false;
+        this.moveflug = true;
+        this.speed = 0.02f;
+        this.isstop = false;
+        this.aroundgoal = false;
+        this.fixcount = 1;
+        this.pausecount = 20;
+        return;
+    }
+    private void FixedUpdate() {
+        if (this.gm.gamemode == GameMode.Gamemode.auto || this.tutorial) {
+            this.WalkChara();
+            if (this.gameObject.tag == "Charactor") {
+                this.StopChara();
+            }
+        }
+        else {
+            this.gm = this.player.GetComponent<GameMode>();
+            if (this.gm.gamemode == GameMode.Gamemode.game) {
+                if (this.GetComponent<UnityEngine.Animator>().GetBool("pause")) {
+                    this.GetComponent<UnityEngine.Animator>().SetBool("pause", false);
+                }
+                this.WalkChara();
+                if (this.gameObject.tag == "Charactor") {
+                    this.StopChara();
+                }
+            }
+        }
+        if (this.pausecount > 0) {
+            this.pausecount--;
+        }
+        return;
+    }
+    private void WalkChara() {
+        if (!this.hit || this.gameObject.GetComponentInChildren<GroundJudge>().isGrouded || !this.gameObject.GetComponentInChildren<JumpJudge>().stopjudge) {
+            this.fixedx = this.PositionFix();
+            this.walk = new UnityEngine.Vector3(this.vec * this.speed - this.fixedx, 0f, 0f);
+            if (this.gm.gamemode == GameMode.Gamemode.auto) {
+                if (this.AutoModespeed == 0f) {
+                    this.gameObject.GetComponent<UnityEngine.Animator>().speed = 1f;
+                    this.gameObject.GetComponent<UnityEngine.Animator>().SetBool("pause", true);
+                }
+                else {
+                    this.gameObject.GetComponent<UnityEngine.Animator>().speed = this.AutoModespeed / 0.02f;
+                    this.gameObject.GetComponent<UnityEngine.Animator>().SetBool("pause", false);
+                }
+                this.walk = new UnityEngine.Vector3(this.AutoModespeed * this.vec - this.fixedx, 0f, 0f);
+            }
+            this.AngleChange();
+            if (this.moveflug && !this.isstop) {
+                this.gameObject.transform.position = this.gameObject.transform.position + this.walk;
+            }
+            this.moveflug = true;
+        }
+        else {
+            this.moveflug = false;
+        }
+        if (this.gm.gamemode == GameMode.Gamemode.game) {
+            this.Bugfix();
+        }
+        return;
+    }
+    private void Bugfix() {
+        if (!this.GetComponent<UnityEngine.Animator>().GetBool("pause") && !this.GetComponent<UnityEngine.Animator>().GetBool("stop")) {
+            if (UnityEngine.Vector2.Distance(this.prepos, this.gameObject.transform.position) == 0f) {
+                this.fixcount--;
+            }
+            else {
+                this.fixcount = 1;
+            }
+            if (this.fixcount == 0) {
+                if (this.gameObject.transform.rotation.eulerAngles.y < 1f) {
+                    this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(-0.03f, 0f, 0f);
+                }
+                else {
+                    if (this.gameObject.transform.rotation.eulerAngles.y > 179f) {
+                        this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(0.03f, 0f, 0f);
+                    }
+                }
+            }
+        }
+        this.prepos.x = this.gameObject.transform.position.x;
+        this.prepos.y = this.gameObject.transform.position.y;
+        return;
+    }
+    private void StopChara() {
+        this.bj = this.gameObject.GetComponentInChildren<BackJudge>();
+        if (this.bj.backblock) {
+            this.StopJudge();
+        }
+        else {
+            this.StopCancel();
+        }
+        return;
+    }
+    private void StopAnimation() {
+        this.GetComponent<UnityEngine.Animator>().SetBool("stop", true);
+        return;
+    }
+    private void AngleChange() {
+        switch (this.vec) {
+            case 1:
+                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 0f, 0f);
+                break;
+            case -1:
+                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 180f, 0f);
+                break;
+        }
+        this.gameObject.transform.rotation = this.ang;
+        return;
+    }
+    private void StopJudge() {
+        this.jj = this.gameObject.GetComponentInChildren<JumpJudge>();
+        if (this.jj.stopjudge) {
+            this.isstop = true;
+            if (this.jj.frontblock) {
+                this.StopAnimation();
+            }
+        }
+        else {
+            this.StopCancel();
+        }
+        return;
+    }
+    private void StopCancel() {
+        this.isstop = false;
+        this.GetComponent<UnityEngine.Animator>().SetBool("stop", false);
+        return;
+    }
+    private float PositionFix() {
+        float remainder = this.gameObject.transform.position.x % this.speed;
+        if (remainder >= 0f) {
+            if (remainder <= this.speed / 2f) {
+                return remainder;
+            }
+            return remainder - this.speed;
+        }
+        if (remainder >= -this.speed / 2f) {
+            return remainder;
+        }
+        return this.speed + remainder;
+    }
+    public void Change_Hispeed() {
+        if (this.gm.gamemode != GameMode.Gamemode.death) {
+            if (!this.aroundgoal && UnityEngine.Time.timeScale == 1f) {
+                UnityEngine.Time.timeScale = 2f;
+            }
+            else {
+                if (this.aroundgoal || UnityEngine.Time.timeScale == 2f) {
+                    UnityEngine.Time.timeScale = 1f;
+                }
+            }
+        }
+        return;
+    }
+    public void Change_Stop() {
+        if (this.pausecount <= 0) {
+            this.pausecount = 20;
+            if (this.gm.gamemode != GameMode.Gamemode.game) {
+                if (this.gm.gamemode == GameMode.Gamemode.pause) {
+                    this.MoveCamera.GetComponent<UnityEngine.Camera>().depth = -3f;
+                    this.gm.gamemode = GameMode.Gamemode.game;
+                }
+            }
+            else {
+                this.MoveCamera.GetComponent<UnityEngine.Camera>().depth = -1f;
+                this.gm.gamemode = GameMode.Gamemode.pause;
+            }
+        }
+        return;
+    }
+    private void OnCollisionStay2D(UnityEngine.Collision2D other) {
+        if (other.transform.tag == "Block" || other.transform.tag == "Field") {
+            this.hit = true;
+        }
+        return;
+    }
+    private void OnCollisionExit2D(UnityEngine.Collision2D other) {
+        if (other.transform.tag == "Block" || other.transform.tag == "Field") {
+            this.hit = false;
+        }
+        return;
+    }
+}
+
+public class ReturnJudge : UnityEngine.MonoBehaviour {
+    private bool isreturn;
+    private UnityEngine.GameObject gj;
+    private UnityEngine.GameObject bb;
+    private GroundJudge gjc;
+    private UnityEngine.Rigidbody2D rb;
+    private UnityEngine.GameObject BackBlock;
+    private UnityEngine.GameObject groundjudge;
+    private UnityEngine.GameObject frontjump;
+    private UnityEngine.GameObject Charactor;
+    public ReturnJudge() : base() {}
+    private void Start() {
+        this.Charactor = this.gameObject.transform.parent.gameObject;
+        foreach (UnityEngine.Transform child in this.Charactor.transform) {
+            if (child.name == "BlockJudge5(BackBlock)") {
+                this.BackBlock = child.gameObject;
+            }
+            if (child.name == "GroundJudge") {
+                this.groundjudge = child.gameObject;
+            }
+            if (child.name == "BlockJudge(FrontJump)") {
+                this.frontjump = child.gameObject;
+            }
+        }
+        this.isreturn = false;
+        this.bb = this.BackBlock;
+        this.gj = this.groundjudge;
+        this.rb = this.gameObject.GetComponentInParent<UnityEngine.Rigidbody2D>();
+        return;
+    }
+    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+        this.gjc = this.gj.GetComponent<GroundJudge>();
+        if (this.gameObject.transform.parent.tag == "Enemy" && other.tag == "Enemy" || (other.tag == "Block" || other.tag == "Field")) {
+            if (this.gjc.isGrouded && (this.rb.velocity.y <= 0f && !this.isreturn)) {
+                if (this.gameObject.transform.parent.tag == "Charactor") {
+                    if (!this.bb.GetComponent<BackJudge>().backblock) {
+                        if (this.frontjump.GetComponentInChildren<JumpJudge3>().CancelJump) {
+                            this.gameObject.GetComponentInParent<Move>().vec *= -1;
+                            this.isreturn = true;
+                        }
+                        else {
+                            this.isreturn = false;
+                        }
+                    }
+                }
+                else {
+                    if (this.gameObject.transform.parent.tag == "Enemy") {
+                        if (this.frontjump.GetComponentInChildren<JumpJudge3>().CancelJump) {
+                            this.gameObject.GetComponentInParent<Move>().vec *= -1;
+                            this.isreturn = true;
+                        }
+                        else {
+                            if (other.tag == "Enemy") {
+                                this.gameObject.GetComponentInParent<Move>().vec *= -1;
+                                this.isreturn = true;
+                            }
+                            else {
+                                this.isreturn = false;
+                            }
+                        }
+                    }
+                }
+                return;
+            }
+        }
+        this.isreturn = false;
+        return;
+    }
+}
+
+public class RigidPause : UnityEngine.MonoBehaviour {
+    private UnityEngine.GameObject player;
+    private UnityEngine.Rigidbody2D rb;
+    private bool pause;
+    private UnityEngine.Vector2 vel;
+    public RigidPause() : base() {}
+    private void Start() {
+        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.rb = this.gameObject.GetComponent<UnityEngine.Rigidbody2D>();
+        return;
+    }
+    private void FixedUpdate() {
+        if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.pause && !this.pause) {
+            if (this.gameObject.tag != "Block" && this.gameObject.tag != "CarryBlock") {
+                this.GetComponent<UnityEngine.Animator>().speed = 0f;
+            }
+            this.pause = true;
+            this.vel = this.rb.velocity;
+            this.rb.velocity = UnityEngine.Vector2.zero;
+            this.rb.gravityScale = 0f;
+        }
+        else {
+            if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.game && this.pause) {
+                if (this.gameObject.tag != "Block" && this.gameObject.tag != "CarryBlock") {
+                    this.GetComponent<UnityEngine.Animator>().speed = 1f;
+                }
+                this.pause = false;
+                this.rb.gravityScale = 1f;
+                this.rb.velocity = this.vel;
+            }
+        }
+        return;
+    }
+    private void OnPauseGame() {
+        this.vel = this.rb.velocity;
+        this.rb.isKinematic = true;
+        return;
+    }
+    private void OnResumeGame() {
+        this.rb.isKinematic = false;
+        this.rb.velocity = this.vel;
+        return;
+    }
+}

@@ -1,0 +1,128 @@
+public class Enemy0_Move : UnityEngine.MonoBehaviour {
+    public int vec;
+    public float speed;
+    private UnityEngine.Vector3 walk;
+    private UnityEngine.Quaternion ang;
+    private float fixedx;
+    private UnityEngine.GameObject player;
+    private GameMode gm;
+    private UnityEngine.GameObject Enemy;
+    private UnityEngine.Vector2 prepos;
+    private int fixcount;
+    public bool is_stopping;
+    public Enemy0_Move() : base() {}
+    private void Start() {
+        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.gm = this.player.GetComponent<GameMode>();
+        this.speed = 0.02f;
+        this.fixcount = 1;
+        return;
+    }
+    private void FixedUpdate() {
+        if (this.gm.gamemode == GameMode.Gamemode.game) {
+            this.GetComponent<UnityEngine.Animator>().SetBool("walk", true);
+            this.fixedx = this.PositionFix();
+            if (!this.is_stopping) {
+                this.walk = new UnityEngine.Vector3(this.vec * this.speed - this.fixedx, 0f, 0f);
+            }
+            this.gameObject.transform.position = this.gameObject.transform.position + this.walk;
+            this.BugFix();
+            this.AngleChange();
+        }
+        else {
+            this.GetComponent<UnityEngine.Animator>().SetBool("walk", false);
+        }
+        this.gameObject.GetComponentInParent<Enemy0_Move>().is_stopping = false;
+        return;
+    }
+    private void BugFix() {
+        if (UnityEngine.Vector2.Distance(this.prepos, this.gameObject.transform.position) == 0f) {
+            this.fixcount--;
+        }
+        else {
+            this.fixcount = 1;
+        }
+        if (this.fixcount == 0) {
+            if (this.gameObject.transform.rotation.eulerAngles.y < 1f) {
+                this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(-0.08f, 0f, 0f);
+            }
+            else {
+                if (this.gameObject.transform.rotation.eulerAngles.y > 179f) {
+                    this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(0.08f, 0f, 0f);
+                }
+            }
+        }
+        this.prepos.x = this.gameObject.transform.position.x;
+        this.prepos.y = this.gameObject.transform.position.y;
+        return;
+    }
+    private void AngleChange() {
+        switch (this.vec) {
+            case 1:
+                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 0f, 0f);
+                break;
+            case -1:
+                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 180f, 0f);
+                break;
+        }
+        this.gameObject.transform.rotation = this.ang;
+        return;
+    }
+    private float PositionFix() {
+        float remainder = this.gameObject.transform.position.x % this.speed;
+        if (remainder >= 0f) {
+            if (remainder <= this.speed / 2f) {
+                return remainder;
+            }
+            return remainder - this.speed;
+        }
+        if (remainder >= -this.speed / 2f) {
+            return remainder;
+        }
+        return this.speed + remainder;
+    }
+}
+
+public class Enemy0_Return : UnityEngine.MonoBehaviour {
+    public Enemy0_Return() : base() {}
+    private void Start() {
+    }
+    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+        if (other.tag == "Block" || other.tag == "Field" || other.tag == "Enemy") {
+            this.gameObject.GetComponentInParent<Enemy0_Move>().is_stopping = true;
+            foreach (UnityEngine.Transform child in this.gameObject.transform.parent) {
+                if (child.name != "EnemyGroundJudge" || !child.gameObject.GetComponent<GroundJudge>().isGrouded) {
+                    continue;
+                }
+                this.gameObject.GetComponentInParent<Enemy0_Move>().vec *= -1;
+            }
+        }
+        return;
+    }
+}
+
+public class Enemy_Return : UnityEngine.MonoBehaviour {
+    public Enemy_Return() : base() {}
+    private void Start() {
+    }
+    private void OnCollision2D(UnityEngine.Collision2D other) {
+    }
+}
+
+public class Enemy_Stopanimation : UnityEngine.MonoBehaviour {
+    private GameMode gm;
+    private UnityEngine.GameObject player;
+    public Enemy_Stopanimation() : base() {}
+    private void Start() {
+        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.gm = this.player.GetComponent<GameMode>();
+    }
+    private void FixedUpdate() {
+        if (this.gm.gamemode != GameMode.Gamemode.game) {
+            this.gameObject.GetComponent<UnityEngine.Animator>().speed = 0f;
+        }
+        else {
+            this.gameObject.GetComponent<UnityEngine.Animator>().speed = 1f;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace GoogleMobileAds.Api
+{
+    public enum AdPosition
+    {
+        Top,
+        Bottom,
+        TopLeft,
+        TopRight,
+        BottomLeft,
+        BottomRight
+    }
+
+    public enum Gender
+    {
+        Unknown,
+        Male,
+        Female
+    }
+}
