@@ -7,7 +7,7 @@ public class StageManager : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				Prefab = Resources.Load<GameObject> (PlayerPrefs.GetString ("StageNumber"));
+				Prefab = Resources.Load<GameObject> (PlayerPrefs.GetString ("ChooseStageNumber"));
 				Instantiate (Prefab, Prefab.transform.position, Prefab.transform.rotation);
 		}
 }

@@ -25,7 +25,7 @@ public class BackGroundMove : MonoBehaviour{
 	}
 	void FixedUpdate(){
 		if (player.GetComponent<GameMode> ().gamemode != GameMode.Gamemode.death && player.GetComponent<GameMode> ().gamemode != GameMode.Gamemode.pause) {
-			offset += -(0.2f) * MainCamera.GetComponent<MainCamera> ().velocity;
+			offset += -(0.2f) * MainCamera.GetComponent<StoryCameraPos> ().velocity;
 			position = MainCamera.transform.position + offset;
 			position.y = starty;
 			position.z = 0;

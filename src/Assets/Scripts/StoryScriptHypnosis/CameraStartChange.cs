@@ -18,7 +18,7 @@ public class CameraStartChange : MonoBehaviour
 
 	void OnTriggerStay2D (Collider2D other)
 	{
-		MainCamera.GetComponent<MainCamera> ().startpoint = s_point;
-		MainCamera.GetComponent<MainCamera> ().endpoint = e_point;
+		MainCamera.GetComponent<StoryCameraPos> ().startpoint = s_point;
+		MainCamera.GetComponent<StoryCameraPos> ().endpoint = e_point;
 	}
 }

@@ -16,12 +16,13 @@ public class GameMode : MonoBehaviour
 		goal,		//ゴール
 		death,		//死んだ
 		pause,		//ポーズ
-		auto		//自動
+		auto,		//自動
+		title		//タイトル
 	} ;
 	// Use this for initialization
 	void Start()
 	{
-		if (gamemode != Gamemode.auto)
+		if (gamemode != Gamemode.auto && gamemode != Gamemode.title)
 		{
 			gamemode = Gamemode.start;
 		}

@@ -1,0 +1,30 @@
+using KuromaruHost;
+using UnityEngine;
+using Xunit;
+
+public class FlowTests
+{
+	[Fact]
+	public void ExampleSessionEndsOnTheMapWithStageOneCleared ()
+	{
+		Assert.Equal (0, Program.Main ());
+		Assert.Equal ("Map", Application.loadedLevelName);
+		Assert.Equal (1, PlayerPrefs.GetInt ("StartUp"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("Stage"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Item1"));
+	}
+
+	[Fact]
+	public void GoStageRecordsTheChoiceAndBuildsItsLevel ()
+	{
+		Game.Fresh ();
+		PlayerPrefs.SetInt ("Stage", 10);
+		PlayerPrefs.SetInt ("World", 2);
+		Game.Play (10);
+		Assert.Equal ("2-2", PlayerPrefs.GetString ("ChooseStageNumber"));
+		Assert.Equal (10, PlayerPrefs.GetInt ("csn"));
+		Assert.Equal ("Map", PlayerPrefs.GetString ("Lastscene"));
+		Assert.Equal ("Stage", Application.loadedLevelName);
+		Assert.NotNull (GameObject.Find ("2-2(Clone)"));
+	}
+}
