@@ -33,7 +33,7 @@ namespace KuromaruHost
 				string name = "Popup_" + i;
 				Host.Prefab (name, () => Make (name, null, typeof (Destroypopup)));
 			}
-			Host.Serve (BundleUrl, ("1-1", Level));
+			Host.Serve (BundleUrl, ("1-1", () => Level (1)));
 		}
 
 		public static GameObject Make (string name, Transform parent, params Type[] components)
@@ -236,10 +236,11 @@ namespace KuromaruHost
 			return block;
 		}
 
-		// Stage 1-1 of the bundle: a field, くろまる, the goal, two hint blocks, the stock, cameras and the stage UI.
-		public static GameObject Level ()
+		// A stage of the bundle (1-1 in the example): a field, くろまる, the goal, two hint blocks, the stock,
+		// cameras and the stage UI.
+		public static GameObject Level (int stage)
 		{
-			GameObject root = Make ("1-1", null);
+			GameObject root = Make ((stage - 1) / 8 + 1 + "-" + ((stage - 1) % 8 + 1), null);
 			GameObject block = Host.Asset (Block);
 			GameObject player = Player ("Player", root.transform, typeof (GameMode), typeof (TapJudge), typeof (stagedata), typeof (Reset), typeof (DebugGame), typeof (ScenetoMap));
 			player.GetComponent<TapJudge> ().Block0 = new[] { block };
@@ -255,7 +256,7 @@ namespace KuromaruHost
 			around.AddComponent<SwipeControll> ();
 			Field (root.transform, -3, 12);
 			At (Box (Tagged (Make ("Goal", root.transform), "Goal"), 1, 1, true), 8, 1);
-			Charactor (root.transform, 0, 0.95f, 1);
+			Charactor (root.transform, 0, 0.95f, stage);
 			GameObject hint = Tagged (Make ("Hint", root.transform), "Hint");
 			for (int i = 0; i < 2; i++) At (Make ("HintBlock" + i, hint.transform, typeof (SpriteRenderer), typeof (HintBlockScript)), 3 + i, 1);
 			GameObject pre = Make ("PreGameObj", root.transform);
