@@ -190,7 +190,9 @@ namespace KuromaruHost
 			move.vec = 1;
 			move.tutorial = tutorial;
 			c.AddComponent<Jump> ().tutorial = tutorial;
-			c.AddComponent<DeathJudge> ().tutorial = tutorial;
+			DeathJudge death = c.AddComponent<DeathJudge> ();
+			death.tutorial = tutorial;
+			death.deathse = new AudioClip { name = "DeathSE" };
 			c.AddComponent<RigidPause> ();
 			c.AddComponent<EnemyJudge> ();
 			if (tutorial) {
@@ -210,7 +212,9 @@ namespace KuromaruHost
 			Judge (back, "BackJudgeb", -0.55f, 1, 0.2f, 0.4f).AddComponent<BackJudgeb> ();
 			GameObject judge = Judge (c, "ObjectJudge", 0, 0, 0.8f, 0.8f);
 			if (!tutorial) judge.AddComponent<GetItem> ();
-			judge.AddComponent<GoalJudge> ().stagenumber = stage;
+			GoalJudge goal = judge.AddComponent<GoalJudge> ();
+			goal.stagenumber = stage;
+			goal.goalse = new AudioClip { name = "GoalSE" };
 			Make (tutorial ? "TutorialCharaCenter" : "CharaCenter", c.transform);
 			return c;
 		}
