@@ -12,7 +12,9 @@ namespace UnityEngine.UI
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public float fillAmount = 1;
+		float fill = 1;
+
+		public float fillAmount { get { return fill; } set { fill = System.Math.Clamp (value, 0f, 1f); } }
 
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
