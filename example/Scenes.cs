@@ -253,7 +253,9 @@ namespace KuromaruHost
 			main.GetComponent<Camera> ().orthographicSize = 3;
 			main.GetComponent<StoryCameraPos> ().startpoint = -100;
 			main.GetComponent<StoryCameraPos> ().endpoint = 100;
-			At (Make ("MoveCamera", root.transform, typeof (Camera), typeof (SwipeControll)), 0, 2).GetComponent<Camera> ().depth = -3;
+			Camera move = At (Make ("MoveCamera", root.transform, typeof (Camera), typeof (SwipeControll)), 0, 2).GetComponent<Camera> ();
+			move.orthographicSize = 3;
+			move.depth = -3;
 			GameObject around = At (Make ("AroundCamera", root.transform, typeof (Camera), typeof (Resolution_CameraFix)), 3, 2);
 			around.GetComponent<Camera> ().orthographicSize = 1.5f;
 			around.AddComponent<MoveAroundCamera> ().movetime = 1;

@@ -17,11 +17,14 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool isSupported = true;
 		public static bool allowPrecache;
-		public static bool isInitialized { get; private set; }
+		static bool initialized;
+
+		// Nothing is initialized on a platform ads don't support.
+		public static bool isInitialized { get { return initialized && isSupported; } }
 
 		public static void Initialize (string appId, bool testMode)
 		{
-			isInitialized = !string.IsNullOrEmpty (appId);
+			initialized = !string.IsNullOrEmpty (appId);
 		}
 
 		public static void Show (string zoneId, ShowOptions options)

@@ -1,0 +1,124 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class ControlTests
+{
+	[Fact]
+	public void StartPauseHiSpeedSwipeAndReset ()
+	{
+		Game.Fresh ();
+		Game.Play (1);
+		Camera around = Game.Get<Camera> ("AroundCamera");
+		Assert.Equal (GameMode.Gamemode.start, Game.Mode.gamemode);
+		Assert.Equal (0f, around.depth);
+		Assert.Equal (4.7f, around.orthographicSize, 3);
+		Game.Start ();
+		Assert.Equal (-3f, around.depth);
+		Assert.Equal (1f, Time.timeScale);
+
+		GameObject player = GameObject.FindWithTag ("Player");
+		player.GetComponent<Pause> ().MenuUIActive ();
+		Host.Frame ();
+		Assert.Equal (GameMode.Gamemode.pause, Game.Mode.gamemode);
+		GameObject menu = GameObject.Find ("MenuUI");
+		menu.GetComponent<MenuManager> ().DisactiveMenuUI ();
+		Assert.Equal (GameMode.Gamemode.game, Game.Mode.gamemode);
+		Assert.False (menu.activeSelf);
+
+		Move move = Game.Get<Move> ("Charactor");
+		move.Change_Stop ();
+		move.Change_Stop ();
+		Assert.Equal (GameMode.Gamemode.pause, Game.Mode.gamemode);
+		Assert.Equal (-1f, Game.Get<Camera> ("MoveCamera").depth);
+		Vector3 from = Game.Screen ("MainCamera", 2, 2);
+		Host.Mouse (from.x, from.y, true);
+		Host.Frame ();
+		Host.Mouse (from.x - 300, from.y, true);
+		Host.Frame ();
+		Host.Mouse (from.x - 300, from.y, false);
+		Host.Frame ();
+		Assert.True (Game.Get<SwipeControll> ("MoveCamera").edge_right);
+		Assert.False (Game.Get<SwipeControll> ("MoveCamera").edge_left);
+		Assert.Equal (3.96f, GameObject.Find ("MoveCamera").transform.position.x, 2);
+		Host.Frame (20);
+		move.Change_Stop ();
+		Assert.Equal (GameMode.Gamemode.game, Game.Mode.gamemode);
+
+		move.Change_Hispeed ();
+		Assert.Equal (2f, Time.timeScale);
+		move.Change_Hispeed ();
+		Assert.Equal (1f, Time.timeScale);
+
+		GameObject chara = GameObject.Find ("Charactor");
+		player.GetComponent<Reset> ().StageReset ("1-1");
+		Assert.True (Game.Run (() => GameObject.Find ("Charactor") != chara, 20));
+	}
+}
+
+public class HintTests
+{
+	static GameObject OpenHintPopup ()
+	{
+		Game.Fresh ();
+		Game.Play (1);
+		Game.Start ();
+		GameObject.FindWithTag ("Player").GetComponent<Pause> ().MenuUIActive ();
+		Host.Frame ();
+		GameObject.Find ("MenuUI").GetComponent<MenuManager> ().ShowMap ();
+		Host.Frame ();
+		return GameObject.Find ("Menu_HintPop");
+	}
+
+	[Fact]
+	public void AFinishedAdMarksTheFirstHintBlock ()
+	{
+		GameObject pop = OpenHintPopup ();
+		Assert.Equal ("popup_2_2", Game.Get<UnityEngine.UI.Image> ("PopupHintNumber").sprite.name);
+		pop.GetComponent<HintPublishTrigger> ().ShowHint ();
+		Host.Frame (2);
+		Assert.Equal (1, PlayerPrefs.GetInt ("WatchHintcount"));
+		GameObject first = GameObject.Find ("HintBlock" + PlayerPrefs.GetInt ("Hintnumber0"));
+		Assert.True (first.GetComponent<HintBlockScript> ().on_hint);
+		Assert.False (GameObject.Find ("HintBlock" + PlayerPrefs.GetInt ("Hintnumber1")).GetComponent<HintBlockScript> ().on_hint);
+		Assert.Null (GameObject.Find ("MenuUI"));
+		Assert.Equal (0f, Game.Get<Camera> ("AroundCamera").depth);
+		Assert.Equal (1f, Game.Get<UnityEngine.UI.Image> ("Hint_Switch").color.a);
+	}
+
+	[Fact]
+	public void AFailedAdOpensTheHintError ()
+	{
+		Advertisement.isSupported = false;
+		try {
+			GameObject pop = OpenHintPopup ();
+			pop.GetComponent<HintPublishTrigger> ().ShowHint ();
+			Host.Frame (2);
+			Assert.Same (GameObject.Find ("MenuUI").transform, GameObject.Find ("Hint_error(Clone)").transform.parent);
+			Assert.Equal (0, PlayerPrefs.GetInt ("WatchHintcount"));
+		} finally {
+			Advertisement.isSupported = true;
+		}
+	}
+}
+
+public class TutorialTests
+{
+	[Fact]
+	public void TheTutorialGoalWaitsForTheBundleThenGoesToTheMap ()
+	{
+		Game.Fresh ();
+		Host.LoadLevel ("Tutorial");
+		Assert.True (Game.Run (() => PlayerPrefs.GetInt ("Firstload") == 1, 10));
+		Assert.Equal (1, PlayerPrefs.GetInt ("StartUp"));
+		LoadBundle_Stage bundle = Game.Get<LoadBundle_Stage> ("BundleManager");
+		bundle.loadprogress = 0.5f;
+		Host.Frame (600);
+		Assert.Equal ("Tutorial", Application.loadedLevelName);
+		Assert.Equal (GameMode.Gamemode.goal, Game.Mode.gamemode);
+		bundle.loadprogress = 1;
+		Assert.True (Game.Run (() => Application.loadedLevelName == "Map", 100));
+		Assert.Equal (0, PlayerPrefs.GetInt ("Item0"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Stage"));
+	}
+}
