@@ -22,6 +22,7 @@ namespace KuromaruHost
 			});
 			Host.Prefab ("Popup_error", () => Make ("Popup_error", null, typeof (Call_Reload)));
 			Host.Prefab ("Hint_error", () => Make ("Hint_error", null));
+			Host.Prefab ("popup_message", () => Make ("popup_message", null));
 			Host.Prefab ("TutorialCharactor", () => Charactor (null, 0, 0.95f, 0));
 			Host.Prefab ("Menu_HintPublish", () => {
 				GameObject publish = Make ("Menu_HintPublish", null);
