@@ -122,3 +122,58 @@ public class TutorialTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("Stage"));
 	}
 }
+
+public class TutorialPartsTests
+{
+	static GameObject Trigger (string name, float x, params System.Type[] scripts)
+	{
+		return KuromaruHost.Scenes.At (KuromaruHost.Scenes.Box (KuromaruHost.Scenes.Make (name, GameObject.Find ("Tutorial").transform, scripts), 0.4f, 2, true), x, 1);
+	}
+
+	[Fact]
+	public void TheTutorialsBlockUiAndRespawn ()
+	{
+		Game.Fresh ();
+		Host.LoadLevel ("Tutorial");
+		GameObject ui = GameObject.Find ("GameUI");
+		KuromaruHost.Scenes.Tagged (KuromaruHost.Scenes.Make ("OldHint", ui.transform), "TutorialUI");
+		CreateTutorialBlock create = Trigger ("Create", 1, typeof (CreateTutorialBlock)).GetComponent<CreateTutorialBlock> ();
+		create.tutorialblock = Host.Asset (() => KuromaruHost.Scenes.Make ("Block", null, typeof (AutoMoveBlock)));
+		create.pos = new Vector2 (5, 6);
+		create.move = new Vector2 (1, 1);
+		create.countdown = 2;
+		create.blocknumber = 1;
+		Trigger ("MoveBlock", 1.8f, typeof (MoveTutorialBlock)).GetComponent<MoveTutorialBlock> ().moveblocknumber = 1;
+		TutorialManager manager = Trigger ("Explain", 2.4f, typeof (TutorialManager)).GetComponent<TutorialManager> ();
+		manager.TutorialObj_out = true;
+		manager.TutorialObj_in = new[] { Host.Asset (() => KuromaruHost.Scenes.At (KuromaruHost.Scenes.Make ("NewHint", null, typeof (UnityEngine.UI.Image), typeof (TutorialUIDelay)), 10, 20)) };
+		manager.TutorialObj_in[0].GetComponent<TutorialUIDelay> ().countdown = 5;
+		GameObject flag = KuromaruHost.Scenes.Make ("Flag", null);
+		flag.SetActive (false);
+		Trigger ("Flagger", 2.4f, typeof (ActiveTutorialFlag)).GetComponent<ActiveTutorialFlag> ().flag = flag;
+		Trigger ("Fieldout", 3.2f, typeof (Fieldout));
+		GameObject chara = GameObject.Find ("Charactor");
+
+		Assert.True (Game.Run (() => GameObject.Find ("TutorialBlock1") != null, 100));
+		Assert.Equal (2, GameObject.FindWithTag ("Player").GetComponent<stagedata> ().num[0]);
+		Host.Frame (10);
+		Assert.Equal (new Vector3 (6, 5, 0), GameObject.Find ("TutorialBlock1").transform.position);
+		Assert.True (Game.Run (() => chara.transform.position.x > 1.5f, 100));
+		Host.Frame (10);
+		Assert.Equal (new Vector3 (6, 3, 0), GameObject.Find ("TutorialBlock1").transform.position);
+		Assert.True (Game.Run (() => GameObject.Find ("NewHint(Clone)") != null, 100));
+		Assert.Null (GameObject.Find ("OldHint"));
+		Assert.True (flag.activeSelf);
+		GameObject hint = GameObject.Find ("NewHint(Clone)");
+		Assert.Same (ui.transform, hint.transform.parent);
+		Assert.Equal (new Vector3 (10, 20, 0), hint.transform.localPosition);
+		Assert.Equal (0f, hint.GetComponent<UnityEngine.UI.Image> ().color.a);
+		Host.Frame (8);
+		Assert.Equal (1f, hint.GetComponent<UnityEngine.UI.Image> ().color.a);
+
+		Assert.True (Game.Run (() => chara == null, 200));
+		GameObject again = GameObject.Find ("Charactor");
+		Assert.Same (GameObject.Find ("Tutorial").transform, again.transform.parent);
+		Assert.Equal (new Vector3 (0, 0.95f, 0), again.transform.position);
+	}
+}

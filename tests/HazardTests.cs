@@ -78,3 +78,33 @@ public class HazardTests
 		Assert.True (Game.Run (() => GameObject.Find ("Shutter") == null, 20));
 	}
 }
+
+public class SpringTests
+{
+	[Fact]
+	public void LandingOnASpringShrinksItAndItsClipLaunchesKuromaru ()
+	{
+		Game.Fresh ();
+		Host.Serve (Scenes.BundleUrl, ("1-1", () => {
+			GameObject root = Scenes.Level (1);
+			GameObject spring = Scenes.At (Scenes.Box (Scenes.Tagged (Scenes.Make ("Spring", root.transform, typeof (SpriteRenderer), typeof (Animator), typeof (CarryBlock), typeof (SpringAction)), "Block"), 1, 1, false), 3, 1);
+			spring.AddComponent<Rigidbody2D> ().isKinematic = true;
+			Scenes.At (Scenes.Box (Scenes.Make ("SpringJudge", spring.transform, typeof (SpringJudge)), 0.8f, 0.2f, true), 0, 0.55f);
+			return root;
+		}));
+		Game.Play (1);
+		Game.Start ();
+		GameObject spring = GameObject.Find ("Spring");
+		Assert.True (Game.Run (() => spring.GetComponent<Animator> ().GetBool ("shrink"), 300));
+		GameObject chara = GameObject.Find ("Charactor");
+		Assert.Same (chara, spring.GetComponentInChildren<SpringJudge> ().chara);
+		Host.Frame ();
+		spring.SendMessage ("Springaction");
+		Assert.Equal (10f, chara.GetComponent<Rigidbody2D> ().velocity.y);
+		Assert.True (chara.GetComponent<Animator> ().GetBool ("jump"));
+		Assert.False (spring.GetComponent<Animator> ().GetBool ("shrink"));
+		Assert.Equal ("jump05", Host.Played (chara.GetComponent<AudioSource> ()).Last ());
+		Host.Frame (20);
+		Assert.True (chara.transform.position.y > 4);
+	}
+}
