@@ -15,6 +15,16 @@ public class MapTests
 
 	static Image Image (string name) { return Game.Get<Image> (name); }
 
+	// A finger dragging the shown world 100 to the left, then lifted.
+	static void Swipe (ScrollRect scroll)
+	{
+		Host.Mouse (200, 300, true);
+		scroll.content.localPosition = new Vector3 (-100, 0, 0);
+		Host.Frame ();
+		Host.Mouse (200, 300, false);
+		Host.Frame ();
+	}
+
 	[Fact]
 	public void AfterAClearTheNewStageLineGrowsAndTheStageFadesIn ()
 	{
@@ -96,20 +106,12 @@ public class MapTests
 		Host.Frame ();
 		scroll = Game.Get<ScrollRect> ("ScrollView");
 		Assert.Equal ("World1", scroll.content.name);
-		Host.Mouse (200, 300, true);
-		scroll.content.localPosition = new Vector3 (-100, 0, 0);
-		Host.Frame ();
-		Host.Mouse (200, 300, false);
-		Host.Frame ();
+		Swipe (scroll);
 		Assert.Equal ("World2", scroll.content.name);
 		Assert.Equal (2, PlayerPrefs.GetInt ("LastContent"));
 		Host.Frame ();
 		Assert.Equal (GameObject.Find ("World2").transform.localPosition.x - 1299, GameObject.Find ("World1").transform.localPosition.x, 1);
-		Host.Mouse (200, 300, true);
-		scroll.content.localPosition = new Vector3 (-100, 0, 0);
-		Host.Frame ();
-		Host.Mouse (200, 300, false);
-		Host.Frame ();
+		Swipe (scroll);
 		Assert.Equal ("World2", scroll.content.name);
 	}
 }

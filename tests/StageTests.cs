@@ -94,8 +94,13 @@ public class WalkTests
 		Wall (3, 1);
 		Wall (6, 1);
 		Wall (6, 2);
-		Game.Start ();
 		GameObject chara = GameObject.Find ("Charactor");
+		chara.transform.position = new Vector3 (0, 3, 0);
+		Host.Frame (3);
+		Assert.False (chara.GetComponentInChildren<GroundJudge> ().isGrouded);
+		Assert.True (Game.Run (() => chara.GetComponentInChildren<GroundJudge> ().isGrouded, 100));
+		Assert.Equal (0.95f, chara.transform.position.y, 2);
+		Game.Start ();
 		Assert.True (Game.Run (() => chara.transform.position.y > 1.9f, 300));
 		Assert.InRange (chara.transform.position.x, 2f, 3.5f);
 		Assert.True (Game.Run (() => chara.GetComponent<Move> ().vec == -1, 300));

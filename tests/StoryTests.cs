@@ -81,6 +81,7 @@ public class StoryTests
 			FadeManager.Instance.LoadLevel ("Story7", 0.35f);
 			Assert.True (Game.Run (() => Application.loadedLevelName == "Story7" && !FadeManager.Instance.SceneChange, 100));
 			Assert.True (Game.Run (() => FadeManager.Instance.SceneChange, 400));
+			Assert.True (FadeManager.Instance.is_color_black);
 			Assert.True (Game.Run (() => !FadeManager.Instance.SceneChange, 600));
 			Assert.Equal (expected, Application.loadedLevelName);
 			Assert.Equal (1, PlayerPrefs.GetInt ("WatchStory7"));

@@ -75,8 +75,6 @@ namespace UnityEngine
 			Screen.height = height;
 		}
 
-		public static void Seed (int seed) { Random.rng = new System.Random (seed); }
-
 		public static IReadOnlyList<string> Played (AudioSource source) { return source.played; }
 
 		public static void Clear ()
