@@ -9,6 +9,7 @@ namespace KuromaruHost
 	{
 		static string shown = "";
 
+		// Runs frames until the condition holds, printing each scene as it loads.
 		static bool Run (Func<bool> condition)
 		{
 			return Host.FrameUntil (() => {
@@ -19,12 +20,11 @@ namespace KuromaruHost
 
 		public static int Main ()
 		{
-			Host.Echo = Environment.GetEnvironmentVariable ("ECHO") != null;
+			Host.Echo = false;
 			Host.Clear ();
 			Scenes.Register ();
 			Host.LoadLevel ("Title");
-			Run (() => Host.Log.Count > 0);
-			Host.Frame (5);
+			Run (() => Time.time >= 0.1f);
 			GameObject.Find ("StartButton").GetComponent<StartPush> ().GoGame ();
 			Run (() => Application.loadedLevelName == "Map");
 			Run (() => PlayerPrefs.GetInt ("SuddenLineNum") >= 1 && !GameObject.Find ("MapManager").GetComponent<MapAnimation> ().mapanimation);

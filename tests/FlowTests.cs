@@ -20,6 +20,12 @@ public class FlowTests
 		Game.Fresh ();
 		PlayerPrefs.SetInt ("Stage", 10);
 		PlayerPrefs.SetInt ("World", 2);
+		Host.LoadLevel ("Map");
+		Host.Frame ();
+		Game.Get<MapAnimation> ("MapManager").mapanimation = true;
+		Game.Get<PushStage> ("MapManager").GoStage (10);
+		Assert.False (FadeManager.Instance.SceneChange);
+		Assert.Equal ("", PlayerPrefs.GetString ("ChooseStageNumber"));
 		Game.Play (10);
 		Assert.Equal ("2-2", PlayerPrefs.GetString ("ChooseStageNumber"));
 		Assert.Equal (10, PlayerPrefs.GetInt ("csn"));
