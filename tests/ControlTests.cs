@@ -41,6 +41,15 @@ public class ControlTests
 		Assert.True (Game.Get<SwipeControll> ("MoveCamera").edge_right);
 		Assert.False (Game.Get<SwipeControll> ("MoveCamera").edge_left);
 		Assert.Equal (3.96f, GameObject.Find ("MoveCamera").transform.position.x, 2);
+		around.gameObject.AddComponent<PinchControll> ();
+		Host.Frame ();
+		Assert.Equal (4.7f, around.orthographicSize, 3);
+		Host.Touches (new Vector2 (100, 300), new Vector2 (200, 300));
+		Host.Frame ();
+		Host.Touches (new Vector2 (50, 300), new Vector2 (250, 300));
+		Host.Frame ();
+		Host.Touches (null);
+		Assert.Equal (3f, around.orthographicSize, 3);
 		Host.Frame (20);
 		move.Change_Stop ();
 		Assert.Equal (GameMode.Gamemode.game, Game.Mode.gamemode);
