@@ -12,6 +12,8 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		static readonly List<Object> destroyQueue = new List<Object> ();
 		static readonly List<Coroutine> routines = new List<Coroutine> ();
+		// Scripts awoken and not started yet: Start waits until one is enabled on an active object.
+		static readonly List<MonoBehaviour> unstarted = new List<MonoBehaviour> ();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 		internal static int assetMode, frameCount;
 		internal static bool inFixedStep;
@@ -30,7 +32,10 @@ namespace UnityEngine
 		{
 			if (c.awoken || c.destroyed) return;
 			c.awoken = true;
-			if (c is MonoBehaviour) Invoke (c, "Awake", null);
+			if (c is MonoBehaviour m) {
+				unstarted.Add (m);
+				Invoke (m, "Awake", null);
+			}
 		}
 
 		internal static void AwakeTree (GameObject go)
@@ -100,18 +105,15 @@ namespace UnityEngine
 			foreach (Component c in made) CopyFields (c, (Component)map[c], map);
 			copy.transform.localPosition = position ?? src.transform.position;
 			copy.transform.localRotation = rotation ?? src.transform.rotation;
-			if (assetMode == 0) {
-				MarkInScene (copy);
-				AwakeTree (copy);
-			}
+			RegisterTree (copy);
+			AwakeTree (copy);
 			return map[original];
 		}
 
-		static void MarkInScene (GameObject go)
+		static void RegisterTree (GameObject go)
 		{
-			go.inScene = true;
-			objects.Add (go);
-			foreach (Transform child in go.transform) MarkInScene (child.gameObject);
+			Register (go);
+			foreach (Transform child in go.transform) RegisterTree (child.gameObject);
 		}
 
 		static GameObject CopyTree (GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> made)
@@ -211,8 +213,11 @@ namespace UnityEngine
 
 		static void RunStarts ()
 		{
-			foreach (MonoBehaviour m in Behaviours ())
-				if (!m.started && m.awoken && Live (m)) {
+			foreach (MonoBehaviour m in unstarted.ToArray ())
+				if (m.destroyed) {
+					unstarted.Remove (m);
+				} else if (Live (m)) {
+					unstarted.Remove (m);
 					m.started = true;
 					Invoke (m, "Start", null);
 				}
@@ -262,6 +267,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Scene ()) DestroyNow (go);
 			routines.Clear ();
+			unstarted.Clear ();
 			destroyQueue.Clear ();
 			Physics2D.Clear ();
 			fixedTime = 0;

@@ -60,6 +60,8 @@ namespace UnityEngine
 		const float contact = 0.01f;
 		public static Vector2 gravity = new Vector2 (0, -9.81f);
 		static Dictionary<(Collider2D, Collider2D), bool> touching = new Dictionary<(Collider2D, Collider2D), bool> ();
+		// Each collider's body, found once a step.
+		static Dictionary<Collider2D, Rigidbody2D> bodies = new Dictionary<Collider2D, Rigidbody2D> ();
 
 		static List<Collider2D> Colliders ()
 		{
@@ -71,11 +73,16 @@ namespace UnityEngine
 			return list;
 		}
 
+		static bool Overlap (Vector2 amin, Vector2 amax, Vector2 bmin, Vector2 bmax, float margin)
+		{
+			return amax.x + margin > bmin.x && bmax.x + margin > amin.x && amax.y + margin > bmin.y && bmax.y + margin > amin.y;
+		}
+
 		static bool Overlap (Collider2D a, Collider2D b, float margin)
 		{
 			a.Bounds (out Vector2 amin, out Vector2 amax);
 			b.Bounds (out Vector2 bmin, out Vector2 bmax);
-			return amax.x + margin > bmin.x && bmax.x + margin > amin.x && amax.y + margin > bmin.y && bmax.y + margin > amin.y;
+			return Overlap (amin, amax, bmin, bmax, margin);
 		}
 
 		public static Collider2D OverlapPoint (Vector2 point)
@@ -94,6 +101,8 @@ namespace UnityEngine
 		internal static void Step (float dt)
 		{
 			List<Collider2D> cols = Colliders ();
+			bodies = new Dictionary<Collider2D, Rigidbody2D> ();
+			foreach (Collider2D c in cols) bodies[c] = c.Body ();
 			foreach (GameObject go in Engine.Scene ()) {
 				Rigidbody2D rb = go.GetComponent<Rigidbody2D> ();
 				if (rb != null && !rb.isKinematic && go.activeInHierarchy) Integrate (rb, cols, dt);
@@ -107,14 +116,15 @@ namespace UnityEngine
 		{
 			rb.velocity += gravity * rb.gravityScale * dt;
 			rb.transform.position += (Vector3)(rb.velocity * dt);
+			List<Collider2D> own = cols.FindAll (c => !c.isTrigger && bodies[c] == rb);
 			for (int pass = 0; pass < 4; pass++) {
 				bool pushed = false;
-				foreach (Collider2D own in cols) {
-					if (own.isTrigger || own.Body () != rb) continue;
+				foreach (Collider2D mine in own) {
 					foreach (Collider2D other in cols) {
-						if (other.isTrigger || other.Body () == rb || !Overlap (own, other, -1e-4f)) continue;
-						own.Bounds (out Vector2 amin, out Vector2 amax);
+						if (other.isTrigger || bodies[other] == rb) continue;
+						mine.Bounds (out Vector2 amin, out Vector2 amax);
 						other.Bounds (out Vector2 bmin, out Vector2 bmax);
+						if (!Overlap (amin, amax, bmin, bmax, -1e-4f)) continue;
 						float left = amax.x - bmin.x, right = bmax.x - amin.x, down = amax.y - bmin.y, up = bmax.y - amin.y;
 						float px = Math.Min (left, right), py = Math.Min (down, up);
 						Vector2 v = rb.velocity;
@@ -139,7 +149,7 @@ namespace UnityEngine
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++) {
 					Collider2D a = cols[i], b = cols[j];
-					Rigidbody2D ra = a.Body (), rb = b.Body ();
+					Rigidbody2D ra = bodies[a], rb = bodies[b];
 					if (ra == null && rb == null || ra == rb) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && !(ra != null && !ra.isKinematic || rb != null && !rb.isKinematic)) continue;
@@ -156,6 +166,9 @@ namespace UnityEngine
 			touching = now;
 		}
 
+		// A collider that left the step (disabled or deactivated) still has its body for its Exit.
+		static Rigidbody2D BodyOf (Collider2D c) { return bodies.TryGetValue (c, out Rigidbody2D rb) ? rb : c.Body (); }
+
 		static void Send ((Collider2D, Collider2D) pair, bool trigger, string phase)
 		{
 			string message = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
@@ -165,9 +178,9 @@ namespace UnityEngine
 
 		static void Deliver (Collider2D self, Collider2D other, bool trigger, string message)
 		{
-			object arg = trigger ? other : (object)new Collision2D { collider = other, rigidbody = other.Body () };
+			object arg = trigger ? other : (object)new Collision2D { collider = other, rigidbody = BodyOf (other) };
 			self.gameObject.SendMessage (message, arg);
-			Rigidbody2D rb = self.Body ();
+			Rigidbody2D rb = BodyOf (self);
 			if (rb != null && rb.gameObject != self.gameObject) rb.gameObject.SendMessage (message, arg);
 		}
 	}
