@@ -142,17 +142,18 @@ namespace KuromaruHost
 					previous.next_world = world.GetComponent<RectTransform> ();
 				}
 				previous = content;
-				Line (world.transform, "WorldLine", 0).AddComponent<Line_Mask> ().World = w;
-				world.GetComponentInChildren<Line_Mask> ().Equally = 7;
+				Line_Mask line = Line (world.transform, "WorldLine").AddComponent<Line_Mask> ();
+				line.World = w;
+				line.Equally = 7;
 				if (w > 1) {
-					GameObject middle = Tagged (Line (world.transform, "MiddleLine", 1), "WorldUIMiddleLine");
+					GameObject middle = Tagged (StageLine (world.transform, "MiddleLine"), "WorldUIMiddleLine");
 					Line_Mask mask = middle.AddComponent<Line_Mask> ();
 					mask.World = w - 1;
 					mask.middle = true;
 					middle.AddComponent<MiddleLineSave> ();
 				}
 				for (int s = 1; s <= 8; s++) {
-					Line (world.transform, "StageselectLine" + s, 1);
+					StageLine (world.transform, "StageselectLine" + s);
 					GameObject stage = Make ("Stage" + ((w - 1) * 8 + s), world.transform, typeof (Image));
 					stage.AddComponent<StageSudden> ().Stagenum = (w - 1) * 8 + s;
 					ClearMark mark = Make ("ClearMark", stage.transform, typeof (Image)).AddComponent<ClearMark> ();
@@ -163,18 +164,24 @@ namespace KuromaruHost
 			scroll.AddComponent<ScrollViewManager> ();
 		}
 
-		static GameObject Line (Transform parent, string name, float maxLength)
+		static GameObject Line (Transform parent, string name)
 		{
-			GameObject line = Make (name, parent, typeof (Image), typeof (Stageselectlinemanager));
+			GameObject line = Make (name, parent, typeof (Image));
 			line.GetComponent<Image> ().fillAmount = 0;
-			line.GetComponent<Stageselectlinemanager> ().max_len = maxLength;
+			return line;
+		}
+
+		// A line that grows to its full length as a stage (or a world) opens.
+		static GameObject StageLine (Transform parent, string name)
+		{
+			GameObject line = Line (parent, name);
+			line.AddComponent<Stageselectlinemanager> ().max_len = 1;
 			return line;
 		}
 
 		public static GameObject Field (Transform parent, float from, float to)
 		{
-			GameObject field = At (Box (Tagged (Make ("Field", parent), "Field"), to - from, 1, false), (from + to) / 2, 0);
-			return field;
+			return At (Box (Tagged (Make ("Field", parent), "Field"), to - from, 1, false), (from + to) / 2, 0);
 		}
 
 		// くろまる with its judges as the scripts name them; facing right, 0.9 units wide. Stage 0 is the tutorial's.
