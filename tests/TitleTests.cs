@@ -71,11 +71,15 @@ public class DownloadTests
 		Assert.Contains (Host.Log, line => line.Contains ("WWWダウンロードにエラーがありました"));
 		Host.Frame (12);
 		Assert.Equal (0f, Time.timeScale);
+		Assert.Equal (0f, Game.Get<UnityEngine.UI.Image> ("LoadBar").fillAmount);
+		Assert.NotNull (GameObject.Find ("DownloadBack"));
 		KuromaruHost.Scenes.Register ();
 		GameObject.Find ("Popup_error(Clone)").GetComponent<Call_Reload> ().call_reload ();
 		Assert.Equal (1f, Time.timeScale);
 		Assert.True (Game.Run (() => PlayerPrefs.GetInt ("Firstload") == 1, 10));
 		Assert.Null (GameObject.Find ("Popup_error(Clone)"));
+		Assert.True (Game.Run (() => GameObject.Find ("DownloadBack") == null, 10));
+		Assert.True (GameObject.Find ("StartButton").activeSelf);
 	}
 }
 

@@ -236,7 +236,8 @@ namespace UnityEngine
 	}
 
 	// A download finishes on the frame after it starts. A URL the host serves answers with its bundle,
-	// a local path with the file's bytes; anything else fails as an unreachable server would.
+	// a local path with the file's bytes; anything else fails as an unreachable server would, and its
+	// progress stays 0: nothing arrived.
 	public sealed class WWW : IDisposable
 	{
 		readonly int frame = Engine.frameCount;
@@ -259,7 +260,7 @@ namespace UnityEngine
 		public static WWW LoadFromCacheOrDownload (string url, int version) { return new WWW (url); }
 
 		public bool isDone { get { return Engine.frameCount > frame; } }
-		public float progress { get { return isDone ? 1 : 0; } }
+		public float progress { get { return isDone && err == null ? 1 : 0; } }
 		public string error { get { return isDone ? err : null; } }
 		public byte[] bytes { get { return data ?? new byte[0]; } }
 		public AssetBundle assetBundle { get { return bundleData; } }
