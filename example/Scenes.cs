@@ -191,9 +191,13 @@ namespace KuromaruHost
 			GameObject c = At (Tagged (Make ("Charactor", parent), "Charactor"), x, y);
 			Box (c, 0.9f, 0.9f, false);
 			c.AddComponent<Rigidbody2D> ();
-			c.AddComponent<Animator> ();
+			Animator animator = c.AddComponent<Animator> ();
 			c.AddComponent<AudioSource> ();
 			c.AddComponent<SEManager> ();
+			c.AddComponent<CharaStepSE> ().stepse = new AudioClip { name = "StepSE" };
+			// くろまる's clips: each step of the walk, the jump of the goal's clip.
+			Host.Clip (animator, null, 0.5f, "ShotStepSE");
+			Host.Clip (animator, "goal", 0.4f, "goaljump");
 			Move move = c.AddComponent<Move> ();
 			move.vec = 1;
 			move.tutorial = tutorial;

@@ -89,6 +89,7 @@ public class SpringTests
 			GameObject root = Scenes.Level (1);
 			GameObject spring = Scenes.At (Scenes.Box (Scenes.Tagged (Scenes.Make ("Spring", root.transform, typeof (SpriteRenderer), typeof (Animator), typeof (CarryBlock), typeof (SpringAction)), "Block"), 1, 1, false), 3, 1);
 			spring.AddComponent<Rigidbody2D> ().isKinematic = true;
+			Host.Clip (spring.GetComponent<Animator> (), "shrink", 0.2f, "Springaction");
 			Scenes.At (Scenes.Box (Scenes.Make ("SpringJudge", spring.transform, typeof (SpringJudge)), 0.8f, 0.2f, true), 0, 0.55f);
 			return root;
 		}));
@@ -98,9 +99,8 @@ public class SpringTests
 		Assert.True (Game.Run (() => spring.GetComponent<Animator> ().GetBool ("shrink"), 300));
 		GameObject chara = GameObject.Find ("Charactor");
 		Assert.Same (chara, spring.GetComponentInChildren<SpringJudge> ().chara);
-		Host.Frame ();
-		spring.SendMessage ("Springaction");
-		Assert.Equal (10f, chara.GetComponent<Rigidbody2D> ().velocity.y);
+		Assert.True (Game.Run (() => chara.GetComponent<Rigidbody2D> ().velocity.y > 0, 20));
+		Assert.Equal (10f, chara.GetComponent<Rigidbody2D> ().velocity.y, 0);
 		Assert.True (chara.GetComponent<Animator> ().GetBool ("jump"));
 		Assert.False (spring.GetComponent<Animator> ().GetBool ("shrink"));
 		Assert.Equal ("jump05", Host.Played (chara.GetComponent<AudioSource> ()).Last ());

@@ -109,5 +109,6 @@ public class WalkTests
 		Assert.Equal (180f, chara.transform.rotation.eulerAngles.y, 1);
 		Assert.True (chara.GetComponentInChildren<GroundJudge> ().isGrouded);
 		Assert.True (GameObject.Find ("BackJudgea").transform.position.x > chara.transform.position.x);
+		Assert.Contains ("StepSE", Host.Played (chara.GetComponent<AudioSource> ()));
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: the scene's objects, Awake/Start, fixed steps with physics,
-// Update, coroutines, OnGUI and end-of-frame destruction, Instantiate's copy and scene loading.
+// Update, the Animators' clip events, coroutines, OnGUI and end-of-frame destruction, Instantiate's copy and scene loading.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -247,6 +247,10 @@ namespace UnityEngine
 			Time.time += Time.frameDelta * Time.timeScale;
 			RunStarts ();
 			Call ("Update");
+			foreach (GameObject go in Scene ()) {
+				Animator a = go.GetComponent<Animator> ();
+				if (a != null && a.enabled && go.activeInHierarchy) a.Step (Time.deltaTime * a.speed);
+			}
 			StepCoroutines ();
 			Call ("OnGUI");
 			foreach (Object o in destroyQueue.ToArray ()) DestroyNow (o);

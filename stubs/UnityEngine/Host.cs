@@ -75,6 +75,13 @@ namespace UnityEngine
 			Screen.height = height;
 		}
 
+		// The event a clip of this Animator sends: after seconds of the clip that starts when the bool named
+		// when turns true, or of the default clip (when null), which loops while the Animator is enabled.
+		public static void Clip (Animator animator, string when, float seconds, string message, object arg = null)
+		{
+			animator.AddEvent (when, seconds, message, arg);
+		}
+
 		public static IReadOnlyList<string> Played (AudioSource source) { return source.played; }
 
 		public static void Clear ()

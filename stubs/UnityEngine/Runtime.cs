@@ -183,13 +183,51 @@ namespace UnityEngine
 		}
 	}
 
+	// Keeps its bools and plays no curves. A clip's event, as the host set it (Host.Clip), is sent to the
+	// Animator's object once the clip has run its time, at the Animator's speed in scaled time: a clip that
+	// starts when its bool turns true sends it once, the default clip (no bool) each time it loops.
 	public sealed class Animator : Behaviour
 	{
 		public float speed = 1;
 		Dictionary<string, bool> bools = new Dictionary<string, bool> ();
+		List<ClipEvent> events = new List<ClipEvent> ();
+
+		internal struct ClipEvent
+		{
+			internal string when, message;
+			internal object arg;
+			internal float seconds, clock;
+			internal bool was, playing;
+		}
 
 		public void SetBool (string name, bool value) { bools[name] = value; }
 		public bool GetBool (string name) { return bools.TryGetValue (name, out bool v) && v; }
+
+		internal void AddEvent (string when, float seconds, string message, object arg)
+		{
+			events.Add (new ClipEvent { when = when, seconds = seconds, message = message, arg = arg });
+		}
+
+		internal void Step (float dt)
+		{
+			for (int i = 0; i < events.Count; i++) {
+				ClipEvent e = events[i];
+				bool on = e.when == null || GetBool (e.when);
+				if (on && !e.was || e.when == null && !e.playing) {
+					e.playing = true;
+					e.clock = 0;
+				}
+				e.playing &= on;
+				e.was = on;
+				if (e.playing && (e.clock += dt) >= e.seconds) {
+					e.playing = false;
+					events[i] = e;
+					gameObject.SendMessage (e.message, e.arg);
+				} else {
+					events[i] = e;
+				}
+			}
+		}
 	}
 
 	public class AudioClip : Object { }
