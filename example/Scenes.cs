@@ -2,6 +2,7 @@
 // project: only the objects, names, tags and components the game's scripts look up. The example and the
 // tests both load the game from here.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,7 +23,7 @@ namespace KuromaruHost
 			});
 			Host.Prefab ("Popup_error", () => Make ("Popup_error", null, typeof (Call_Reload)));
 			Host.Prefab ("Hint_error", () => Make ("Hint_error", null));
-			Host.Prefab ("popup_message", () => Make ("popup_message", null));
+			Host.Prefab ("popup_message", () => Make ("popup_message", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback)));
 			Host.Prefab ("TutorialCharactor", () => Charactor (null, 0, 0.95f, 0));
 			Host.Prefab ("Menu_HintPublish", () => {
 				GameObject publish = Make ("Menu_HintPublish", null);
@@ -34,8 +35,37 @@ namespace KuromaruHost
 				string name = "Popup_" + i;
 				Host.Prefab (name, () => Make (name, null, typeof (Destroypopup)));
 			}
-			Host.Serve (BundleUrl, ("1-1", () => Level (1)));
+			// The scenes whose content comes from the stage bundle hold only the fade and the banner.
+			foreach (string scene in new[] { "Story1", "Story2", "Story3", "Story4", "Story5", "Story7", "StorySelect", "Message", "Credit", "Complete" })
+				Host.Scene (scene, Common);
+			// The loader has no Story6Bundle: Story6's content sits in its scene.
+			Host.Scene ("Story6", () => {
+				Common ();
+				Story (6);
+			});
+			List<(string, Func<GameObject>)> assets = new List<(string, Func<GameObject>)> ();
+			for (int i = 1; i <= 64; i++) {
+				int stage = i;
+				assets.Add ((StageName (stage), () => Level (stage)));
+				// The stages as Resources prefabs, for the older StageManager.
+				Host.Prefab (StageName (stage), () => Level (stage));
+			}
+			foreach (int story in new[] { 1, 2, 3, 4, 5, 7 }) assets.Add (("Story" + story + "Bundle", () => Story (story)));
+			assets.Add (("StorySelectBundle", StorySelect));
+			assets.Add (("MessageBundle", Message));
+			assets.Add (("CreditBundle", Credit));
+			assets.Add (("CompleteBundle", () => Make ("Complete", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback))));
+			Host.Serve (BundleUrl, assets.ToArray ());
+			// The older loader (CreateBundleFile) asks the same server over http.
+			Host.Serve ("http://bundles.example/s/StageBundle.unity3d", assets.ToArray ());
+			// The developer's caching loader (CachingLoadStage): its test bundle, then stage 1-1 from the cache.
+			Host.Serve ("http://bundles.example/s/test.unity3d");
+			Host.Serve ("file://" + Application.temporaryCachePath + "/1-1.unity3d", ("1-1.unity3d", () => Level (1)));
+			// FadeSample's scene.
+			Host.Scene ("Scene1", Common);
 		}
+
+		public static string StageName (int stage) { return (stage - 1) / 8 + 1 + "-" + ((stage - 1) % 8 + 1); }
 
 		public static GameObject Make (string name, Transform parent, params Type[] components)
 		{
@@ -137,7 +167,9 @@ namespace KuromaruHost
 				world.transform.SetParent (scroll.transform);
 				ContentManager content = world.AddComponent<ContentManager> ();
 				content.World_num = w;
-				if (previous != null) {
+				if (previous == null) {
+					scroll.GetComponent<ScrollRect> ().content = world.GetComponent<RectTransform> ();
+				} else {
 					content.pre_world = previous.GetComponent<RectTransform> ();
 					previous.next_world = world.GetComponent<RectTransform> ();
 				}
@@ -256,7 +288,7 @@ namespace KuromaruHost
 		// cameras and the stage UI.
 		public static GameObject Level (int stage)
 		{
-			GameObject root = Make ((stage - 1) / 8 + 1 + "-" + ((stage - 1) % 8 + 1), null);
+			GameObject root = Make (StageName (stage), null);
 			GameObject block = Host.Asset (Block);
 			GameObject player = Player ("Player", root.transform, typeof (GameMode), typeof (TapJudge), typeof (stagedata), typeof (Reset), typeof (DebugGame), typeof (ScenetoMap));
 			player.GetComponent<TapJudge> ().Block0 = new[] { block };
@@ -292,6 +324,140 @@ namespace KuromaruHost
 			player.AddComponent<Pause> ().MenuUI = menu;
 			GameObject start = Make ("StartButton", Make ("StartCanvas", ui.transform, typeof (DeleteObj)).transform);
 			start.AddComponent<AroundEnd> ().MenuUI = menu;
+			return root;
+		}
+
+		// A trigger that sets くろまる's speed while it passes (CharactorSpeedManager).
+		static GameObject Trigger (Transform parent, string name, float x, GameObject chara, float speed, int count, float next)
+		{
+			GameObject t = At (Box (Make (name, parent), 1, 3, true), x, 1);
+			CharactorSpeedManager csm = t.AddComponent<CharactorSpeedManager> ();
+			csm.Chara = chara;
+			csm.speed = speed;
+			csm.count = count;
+			csm.nextspeed = next;
+			return t;
+		}
+
+		static StoryAnimationManager Animation (GameObject trigger, GameObject chara, string[] on, string[] off)
+		{
+			StoryAnimationManager anim = trigger.AddComponent<StoryAnimationManager> ();
+			anim.Chara = chara;
+			anim.onanimation = on;
+			anim.offanimation = off;
+			anim.animationspeed = 1;
+			return anim;
+		}
+
+		static GameObject StoryObj (string name)
+		{
+			return Host.Asset (() => Tagged (At (Make (name, null), 0, 0.6f), "StoryObj"));
+		}
+
+		// A story, played in auto mode: くろまる walks through triggers that set its speed. Scene1 puts an
+		// object on it, starts its clips (a flower put on by CharactorAction), plays an SE, removes a prop and
+		// widens the camera's range; Scene2 turns it back, starts the clip that takes its objects off and fades
+		// the music; End ends the story (Story7: StoryEndManager, to the Credit the first time). Story1: the
+		// rice ball eaten in くろまる's clip; Story3: the ribbon blown off by the whirlwind to a bird; Story7:
+		// shiroko's goal jump.
+		public static GameObject Story (int n)
+		{
+			GameObject root = Make ("Story" + n, null);
+			Tagged (Make ("Player", root.transform, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.auto;
+			GameObject camera = At (Tagged (Make ("MainCamera", root.transform, typeof (Camera), typeof (StoryCameraPos)), "MainCamera"), 0, 2);
+			camera.GetComponent<StoryCameraPos> ().endpoint = 2;
+			GameObject bgm = Make ("BGM", root.transform, typeof (AudioSource));
+			bgm.GetComponent<AudioSource> ().clip = new AudioClip { name = "bgm_story" };
+			root.AddComponent<BGMPlay> ().BGM = bgm;
+			Field (root.transform, -4, 14);
+			GameObject chara = Charactor (root.transform, 0, 0.95f, n * 8);
+			chara.GetComponent<Move> ().AutoModespeed = 0.02f;
+			chara.AddComponent<CharactorAction> ();
+			Animator clips = chara.GetComponent<Animator> ();
+			Host.Clip (clips, "happy", 0.2f, "CreatePrefab", StoryObj ("story_flower"));
+			Host.Clip (clips, "surprise", 0.2f, "DeletePrefab");
+			GameObject prop = At (Make ("story_prop", root.transform), 3, 1);
+
+			GameObject scene1 = Trigger (root.transform, "Scene1", 1.5f, chara, 0.04f, 10, 0.02f);
+			scene1.AddComponent<StoryManager> ().Chara = chara;
+			scene1.GetComponent<StoryManager> ().TutorialObj_in = new[] { n == 3 ? Ribbon () : StoryObj ("story_hat") };
+			Animation (scene1, chara, n == 1 ? new[] { "happy", "eat" } : new[] { "happy" }, new string[0]);
+			StorySeShot se = scene1.AddComponent<StorySeShot> ();
+			se.se = new AudioClip { name = "story_se" };
+			se.shotcount = 10;
+			StoryDeleteObj delete = scene1.AddComponent<StoryDeleteObj> ();
+			delete.delcount = 5;
+			delete.delobj = prop;
+			CameraStartChange range = scene1.AddComponent<CameraStartChange> ();
+			range.s_point = -2;
+			range.e_point = 6;
+
+			GameObject scene2 = Trigger (root.transform, "Scene2", 6, chara, 0.02f, 20, 0.02f);
+			CharactorChangeRotate turn = scene2.AddComponent<CharactorChangeRotate> ();
+			turn.Chara = chara;
+			turn.rotatetime = 10;
+			scene2.AddComponent<StoryBGMFadeOut> ().BGM = bgm;
+
+			GameObject end = Trigger (root.transform, "End", -1.5f, chara, 0.02f, 5, n == 7 ? 0.02f : 0);
+			if (n == 7) {
+				end.AddComponent<StoryEndManager> ();
+				GameObject shiroko = At (Box (Make ("shiroko", root.transform, typeof (Animator), typeof (Story7_shiroko_animation)), 0.9f, 0.9f, false), 8, 0.95f);
+				shiroko.AddComponent<Rigidbody2D> ();
+				Host.Clip (shiroko.GetComponent<Animator> (), "goal", 0.2f, "story_goaljump");
+				Animation (scene2, shiroko, new[] { "goal" }, new string[0]);
+			} else {
+				Animation (scene2, chara, new[] { "surprise" }, new[] { "happy" });
+			}
+			if (n == 1) {
+				At (Make ("story_onigiri", root.transform), 1.5f, 1);
+				chara.AddComponent<Story1_Destroy> ();
+				Host.Clip (clips, "eat", 0.3f, "RiceDestroy");
+			}
+			if (n == 3) {
+				GameObject wind = At (Make ("tatsumaki_move", root.transform), 9, 1);
+				tatsumakianimation spin = Box (Make ("tatsumaki", wind.transform, typeof (SpriteRenderer)), 1, 2, true).AddComponent<tatsumakianimation> ();
+				spin.t1 = new Sprite { name = "tatsumaki_1" };
+				spin.t2 = new Sprite { name = "tatsumaki_2" };
+				At (Box (Make ("story_bird", root.transform, typeof (storybirdmove)), 2, 2, true), 4, 5.5f);
+			}
+			return root;
+		}
+
+		// Story3's ribbon on くろまる's head: it flies off when the whirlwind reaches it.
+		static GameObject Ribbon ()
+		{
+			return Host.Asset (() => Box (Tagged (At (Make ("Story3_ribon", null, typeof (RibonFly)), 0, 0.6f), "StoryObj"), 0.5f, 0.5f, true));
+		}
+
+		// Story select: a button for each story the player reached (StoryActive), 1-7 to Story1-7 and 8 to the
+		// Complete, through ChangeScene; the back button (Scenetoback).
+		static GameObject StorySelect ()
+		{
+			GameObject root = Make ("StorySelect", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback), typeof (ChangeScene));
+			for (int i = 1; i <= 8; i++) Make ("StoryButton" + i, root.transform, typeof (Image), typeof (StoryActive)).GetComponent<StoryActive> ().storynum = i;
+			return root;
+		}
+
+		// The message: its popup (popup_message, with the back button) shown on GameUI over a moving background.
+		static GameObject Message ()
+		{
+			GameObject root = Make ("Message", null, typeof (MessageManager));
+			Make ("GameUI", root.transform, typeof (Canvas));
+			Make ("AroundCamera", root.transform, typeof (Camera));
+			GameObject back = Make ("BackOfBack", root.transform, typeof (BackOfBackMove), typeof (BackOfBackSelect), typeof (BackOfBackSize));
+			Make ("Tile", Make ("Row", back.transform).transform, typeof (SpriteRenderer));
+			return root;
+		}
+
+		// The credit: くろまる walks to its end (StoryEnd); the skip button (Scenetoback) ends it at once.
+		static GameObject Credit ()
+		{
+			GameObject root = Make ("Credit", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback));
+			Tagged (Make ("Player", root.transform, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.auto;
+			At (Tagged (Make ("MainCamera", root.transform, typeof (Camera)), "MainCamera"), 0, 2);
+			Field (root.transform, -4, 14);
+			Charactor (root.transform, 0, 0.95f, 64).GetComponent<Move> ().AutoModespeed = 0.02f;
+			At (Box (Make ("CreditEnd", root.transform, typeof (StoryEnd)), 1, 3, true), 6, 1);
 			return root;
 		}
 

@@ -27,7 +27,6 @@ public class DevTests
 	public void CreateBundleFileBuildsAndRebuildsTheChosenStage ()
 	{
 		Game.Fresh ();
-		Host.Serve ("http://bundles.example/s/StageBundle.unity3d", ("1-1", () => Scenes.Level (1)));
 		PlayerPrefs.SetString ("ChooseStageNumber", "1-1");
 		GameObject go = Scenes.Make ("Loader", null);
 		go.SetActive (false);
@@ -45,7 +44,6 @@ public class DevTests
 	public void StageManagerBuildsTheChosenStagesPrefab ()
 	{
 		Game.Fresh ();
-		Host.Prefab ("3-4", () => Scenes.Make ("3-4", null));
 		PlayerPrefs.SetString ("ChooseStageNumber", "3-4");
 		Scenes.Make ("StageManager", null, typeof (StageManager));
 		Host.Frame ();
@@ -56,9 +54,6 @@ public class DevTests
 	public void FadeSampleAndTheCachingLoader ()
 	{
 		Game.Fresh ();
-		Host.Scene ("Scene1", () => { });
-		Host.Serve ("http://bundles.example/s/test.unity3d");
-		Host.Serve ("file://" + Application.temporaryCachePath + "/1-1.unity3d", ("1-1.unity3d", () => Scenes.Make ("Cached", null)));
 		Host.LoadLevel ("Title");
 		Host.Frame ();
 		Scenes.Make ("Fade", null, typeof (FadeSample)).GetComponent<FadeSample> ().FadeScene ();
@@ -69,6 +64,6 @@ public class DevTests
 		Host.Frame ();
 		Assert.Contains ("Caching: cache cleaned", Host.Log);
 		loader.StartCoroutine (loader.DlCache ("1-1"));
-		Assert.True (Game.Run (() => GameObject.Find ("Cached(Clone)") != null, 10));
+		Assert.True (Game.Run (() => GameObject.Find ("1-1(Clone)") != null, 10));
 	}
 }

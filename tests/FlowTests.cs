@@ -31,6 +31,10 @@ public class FlowTests
 		Assert.Equal (10, PlayerPrefs.GetInt ("csn"));
 		Assert.Equal ("Map", PlayerPrefs.GetString ("Lastscene"));
 		Assert.Equal ("Stage", Application.loadedLevelName);
-		Assert.NotNull (GameObject.Find ("2-2(Clone)"));
+		Transform stage = GameObject.Find ("2-2(Clone)").transform;
+		foreach (string part in new[] { "Charactor", "Player", "StartButton" })
+			Assert.Same (stage, GameObject.Find (part).transform.root);
+		Game.Get<ScenetoMap> ("Player").GotoMap ();
+		Assert.True (Game.Run (() => Application.loadedLevelName == "Map" && !FadeManager.Instance.SceneChange));
 	}
 }

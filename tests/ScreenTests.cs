@@ -84,7 +84,6 @@ public class SoundAndScreenTests
 	public void TheBackgroundIsTheStagesWorld ()
 	{
 		Game.Fresh ();
-		Host.Serve (Scenes.BundleUrl, ("2-2", () => Scenes.Level (10)));
 		PlayerPrefs.SetInt ("Stage", 10);
 		PlayerPrefs.SetInt ("World", 2);
 		Game.Play (10);

@@ -9,8 +9,8 @@ namespace UnityEngine
 	public static class Host
 	{
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
-		// Unity finds a Resources path whatever its case.
-		internal static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object> (StringComparer.OrdinalIgnoreCase);
+		// Unity finds a Resources path whatever its case. Prefabs and bundle assets are built when first loaded.
+		internal static readonly Dictionary<string, Lazy<GameObject>> prefabs = new Dictionary<string, Lazy<GameObject>> (StringComparer.OrdinalIgnoreCase);
 		internal static readonly Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle> ();
 
 		public static readonly List<string> Log = new List<string> ();
@@ -29,12 +29,12 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Prefab (string path, Func<GameObject> build) { prefabs[path] = Asset (build); }
+		public static void Prefab (string path, Func<GameObject> build) { prefabs[path] = new Lazy<GameObject> (() => Asset (build)); }
 
 		public static void Serve (string url, params (string name, Func<GameObject> build)[] assets)
 		{
 			AssetBundle bundle = new AssetBundle { name = url };
-			foreach ((string name, Func<GameObject> build) in assets) bundle.assets[name] = Asset (build);
+			foreach ((string name, Func<GameObject> build) in assets) bundle.assets[name] = new Lazy<GameObject> (() => Asset (build));
 			bundles[url] = bundle;
 		}
 

@@ -96,12 +96,12 @@ namespace UnityEngine
 		// Loaded without a type, an unregistered name is taken as a sound, as the scripts load their SEs so.
 		public static Object Load (string path)
 		{
-			return Host.prefabs.TryGetValue (path, out Object o) ? o : Blank (path, typeof (AudioClip));
+			return Host.prefabs.TryGetValue (path, out Lazy<GameObject> o) ? o.Value : Blank (path, typeof (AudioClip));
 		}
 
 		public static T Load<T> (string path) where T : Object
 		{
-			return Host.prefabs.TryGetValue (path, out Object o) && o is T t ? t : (T)Blank (path, typeof (T));
+			return Host.prefabs.TryGetValue (path, out Lazy<GameObject> o) && o.Value is T t ? t : (T)Blank (path, typeof (T));
 		}
 
 		internal static Object Blank (string name, Type type)
@@ -310,13 +310,13 @@ namespace UnityEngine
 
 	public sealed class AssetBundle : Object
 	{
-		internal readonly Dictionary<string, Object> assets = new Dictionary<string, Object> ();
+		internal readonly Dictionary<string, Lazy<GameObject>> assets = new Dictionary<string, Lazy<GameObject>> ();
 
-		public Object mainAsset { get { foreach (Object o in assets.Values) return o; return null; } }
+		public Object mainAsset { get { foreach (Lazy<GameObject> o in assets.Values) return o.Value; return null; } }
 
 		public T LoadAsset<T> (string name) where T : Object
 		{
-			return assets.TryGetValue (name, out Object o) && o is T t ? t : (T)Resources.Blank (name, typeof (T));
+			return assets.TryGetValue (name, out Lazy<GameObject> o) && o.Value is T t ? t : (T)Resources.Blank (name, typeof (T));
 		}
 
 		public AssetBundleRequest LoadAssetAsync<T> (string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T> (name) }; }
