@@ -284,8 +284,11 @@ namespace KuromaruHost
 			return block;
 		}
 
-		// A stage of the bundle (1-1 in the example): a field, くろまる, the goal, two hint blocks, the stock,
-		// cameras and the stage UI.
+		// A stage of the bundle: a field with the fall-out zone (Fieldout) below it, くろまる, the goal, an item
+		// one block up on くろまる's way (reached from a block put as a step), two hint blocks, the stock of two
+		// blocks, cameras and the stage UI. In world 1, stage 2 holds a spring, stage 3 a switch that opens the
+		// shutter across the way, and stage 4 an enemy that walks to the wall, turns and comes at くろまる
+		// unless a block at x 9 turns it.
 		public static GameObject Level (int stage)
 		{
 			GameObject root = Make (StageName (stage), null);
@@ -306,6 +309,25 @@ namespace KuromaruHost
 			around.AddComponent<SwipeControll> ();
 			Field (root.transform, -3, 12);
 			At (Box (Tagged (Make ("Goal", root.transform), "Goal"), 1, 1, true), 8, 1);
+			At (Box (Make ("Fieldout", root.transform, typeof (Fieldout)), 40, 1, true), 4, -6);
+			At (Box (Tagged (Make ("Bottle", root.transform, typeof (Rotate_item)), "Item"), 1, 1, true), 3, 2);
+			if (stage == 2) Spring (root.transform, 5);
+			if (stage == 3) {
+				GameObject trap = Make ("Trap", root.transform);
+				At (Box (Make ("Switch", trap.transform, typeof (SpriteRenderer), typeof (ButtonPush)), 1, 0.4f, true), 4, 0.7f);
+				GameObject shutter = At (Make ("Shutter", trap.transform, typeof (ShutterMove)), 6, 1);
+				shutter.GetComponent<ShutterMove> ().length = 2;
+				shutter.GetComponent<ShutterMove> ().vec = new Vector2 (0, 1);
+				for (int i = 1; i <= 2; i++) At (Box (Tagged (Make ("Shutter" + i, shutter.transform), "Block"), 1, 1, false), 0, i - 1);
+			}
+			if (stage == 4) {
+				GameObject enemy = At (Box (Tagged (Make ("Enemy", root.transform, typeof (Animator), typeof (Enemy0_Move), typeof (Enemy_Stopanimation)), "Enemy"), 1, 1, false), 10, 0.95f);
+				enemy.AddComponent<Rigidbody2D> ();
+				enemy.GetComponent<Enemy0_Move> ().vec = 1;
+				Judge (enemy, "EnemyGroundJudge", 0, -0.5f, 0.6f, 0.1f).AddComponent<GroundJudge> ();
+				Judge (enemy, "E_ReturnJudge", 0.55f, 0, 0.1f, 0.4f).AddComponent<Enemy0_Return> ();
+				At (Box (Tagged (Make ("Wall", root.transform), "Block"), 1, 1, false), 12, 1);
+			}
 			Charactor (root.transform, 0, 0.95f, stage);
 			GameObject hint = Tagged (Make ("Hint", root.transform), "Hint");
 			for (int i = 0; i < 2; i++) At (Make ("HintBlock" + i, hint.transform, typeof (SpriteRenderer), typeof (HintBlockScript)), 3 + i, 1);
@@ -325,6 +347,15 @@ namespace KuromaruHost
 			GameObject start = Make ("StartButton", Make ("StartCanvas", ui.transform, typeof (DeleteObj)).transform);
 			start.AddComponent<AroundEnd> ().MenuUI = menu;
 			return root;
+		}
+
+		// A spring block: landing on it starts its shrink clip, whose event launches くろまる.
+		static void Spring (Transform parent, float x)
+		{
+			GameObject spring = At (Box (Tagged (Make ("Spring", parent, typeof (SpriteRenderer), typeof (Animator), typeof (CarryBlock), typeof (SpringAction)), "Block"), 1, 1, false), x, 1);
+			spring.AddComponent<Rigidbody2D> ().isKinematic = true;
+			At (Box (Make ("SpringJudge", spring.transform, typeof (SpringJudge)), 0.8f, 0.2f, true), 0, 0.55f);
+			Host.Clip (spring.GetComponent<Animator> (), "shrink", 0.2f, "Springaction");
 		}
 
 		// A trigger that sets くろまる's speed while it passes (CharactorSpeedManager).

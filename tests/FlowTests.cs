@@ -11,7 +11,7 @@ public class FlowTests
 		Assert.Equal ("Map", Application.loadedLevelName);
 		Assert.Equal (1, PlayerPrefs.GetInt ("StartUp"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Stage"));
-		Assert.Equal (1, PlayerPrefs.GetInt ("Item1"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("Item1"));
 	}
 
 	[Fact]

@@ -58,4 +58,15 @@ public static class Game
 	}
 
 	public static Vector3 Screen (string camera, float x, float y) { return Scenes.ScreenPoint (Get<Camera> (camera), x, y); }
+
+	// Presses over a world point as the camera shows it, takes a block from the stock there and releases it.
+	public static void Drop (string camera, float x, float y)
+	{
+		Vector3 p = Screen (camera, x, y);
+		Host.Mouse (p.x, p.y, true);
+		GameObject.FindWithTag ("Player").GetComponent<TapJudge> ().CreateBlock (0);
+		Host.Frame (3);
+		Host.Mouse (p.x, p.y, false);
+		Host.Frame (60);
+	}
 }

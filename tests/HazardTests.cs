@@ -1,81 +1,78 @@
 using System.Linq;
-using KuromaruHost;
 using UnityEngine;
 using Xunit;
 
 public class HazardTests
 {
-	static GameObject Thing (Transform parent, string name, string tag, float x, float y, params System.Type[] scripts)
+	static GameObject Chara { get { return GameObject.Find ("Charactor"); } }
+
+	static void Play (int stage)
 	{
-		GameObject go = Scenes.At (Scenes.Box (Scenes.Tagged (Scenes.Make (name, parent, scripts), tag), 1, 1, true), x, y);
-		return go;
+		Game.Fresh ();
+		PlayerPrefs.SetInt ("Stage", stage);
+		Game.Play (stage);
+	}
+
+	static void Cleared (int stage)
+	{
+		Assert.True (Game.Run (() => Application.loadedLevelName == "Map", 800));
+		Assert.Equal (stage + 1, PlayerPrefs.GetInt ("Stage"));
 	}
 
 	[Fact]
-	public void FallingOutKillsKuromaruAndTheStageIsRebuilt ()
+	public void TurnedBackByAWallKuromaruFallsOutAndTheStageIsRebuilt ()
 	{
-		Game.Fresh ();
-		Game.Play (1);
+		Play (1);
+		Game.Drop ("AroundCamera", 3, 3);
+		Game.Drop ("AroundCamera", 3, 5);
+		Assert.Equal (0, GameObject.FindWithTag ("Player").GetComponent<stagedata> ().num[0]);
 		Game.Start ();
-		GameObject player = GameObject.FindWithTag ("Player");
-		player.GetComponent<stagedata> ().num[0] = 0;
-		GameObject chara = GameObject.Find ("Charactor");
-		Thing (null, "Fieldout", "Untagged", chara.transform.position.x, chara.transform.position.y, typeof (Fieldout));
-		Object.Destroy (GameObject.Find ("Fieldout"));
-		Host.Frame (3);
-		Assert.Equal (GameMode.Gamemode.death, Game.Mode.gamemode);
+		GameObject chara = Chara;
+		Assert.True (Game.Run (() => Game.Mode.gamemode == GameMode.Gamemode.death, 600));
+		Assert.Equal (-1, chara.GetComponent<Move> ().vec);
+		Assert.True (chara.transform.position.x < -3);
 		Assert.False (chara.GetComponent<BoxCollider2D> ().enabled);
 		Assert.Equal (1, Host.Played (chara.GetComponent<AudioSource> ()).Count (c => c == "DeathSE"));
-		Assert.True (Game.Run (() => GameObject.Find ("Charactor") != chara, 100));
+		Assert.True (Game.Run (() => Chara != chara, 100));
 		Host.Frame (2);
-		Assert.Equal (0f, GameObject.Find ("Charactor").transform.position.x, 2);
+		Assert.Equal (0f, Chara.transform.position.x, 2);
+		Assert.Empty (GameObject.FindGameObjectsWithTag ("Block"));
 		Assert.Equal (2, GameObject.FindWithTag ("Player").GetComponent<stagedata> ().num[0]);
 		Assert.Equal (GameMode.Gamemode.start, Game.Mode.gamemode);
 	}
 
 	[Fact]
-	public void ItemsSwitchesShuttersAndEnemies ()
+	public void TheEnemyTurnsAtTheWallAndKillsUnlessABlockTurnsIt ()
 	{
-		Game.Fresh ();
-		Host.Serve (Scenes.BundleUrl, ("1-1", () => {
-			GameObject root = Scenes.Level (1);
-			Thing (root.transform, "Bottle", "Item", 1.5f, 1, typeof (Rotate_item));
-			GameObject trap = Scenes.Make ("Trap", root.transform);
-			Thing (trap.transform, "Switch", "Untagged", 3, 0.7f, typeof (SpriteRenderer), typeof (ButtonPush));
-			GameObject shutter = Scenes.At (Scenes.Make ("Shutter", trap.transform, typeof (ShutterMove)), 5, 1);
-			shutter.GetComponent<ShutterMove> ().length = 2;
-			shutter.GetComponent<ShutterMove> ().vec = new Vector2 (0, 1);
-			for (int i = 1; i <= 2; i++) Scenes.At (Scenes.Make ("Shutter" + i, shutter.transform), 0, i - 1);
-			GameObject enemy = Thing (root.transform, "Enemy", "Enemy", 9, 0.95f, typeof (Animator), typeof (Enemy0_Move), typeof (Enemy_Stopanimation));
-			enemy.GetComponent<BoxCollider2D> ().isTrigger = false;
-			enemy.AddComponent<Rigidbody2D> ();
-			enemy.GetComponent<Enemy0_Move> ().vec = 1;
-			Scenes.At (Scenes.Box (Scenes.Make ("EnemyGroundJudge", enemy.transform, typeof (GroundJudge)), 0.6f, 0.1f, true), 0, -0.5f);
-			Scenes.At (Scenes.Box (Scenes.Make ("E_ReturnJudge", enemy.transform, typeof (Enemy0_Return)), 0.1f, 0.4f, true), 0.55f, 0);
-			Thing (root.transform, "Wall", "Block", 11, 1).GetComponent<BoxCollider2D> ().isTrigger = false;
-			return root;
-		}));
-		Game.Play (1);
+		Play (4);
 		GameObject enemy = GameObject.Find ("Enemy");
-		Host.Frame (3);
 		Assert.Equal (0f, enemy.GetComponent<Animator> ().speed);
 		Game.Start ();
 		Assert.Equal (1f, enemy.GetComponent<Animator> ().speed);
 		Assert.True (Game.Run (() => enemy.GetComponent<Enemy0_Move> ().vec == -1, 200));
-		Assert.InRange (enemy.transform.position.x, 9.5f, 10f);
-		Assert.True (Game.Run (() => GameObject.Find ("Bottle") == null, 200));
-		GetItem items = GameObject.Find ("ObjectJudge").GetComponent<GetItem> ();
-		Assert.True (items.completeitem);
-		Host.Frame ();
-		Assert.Equal ("item_1", Game.Get<UnityEngine.UI.Image> ("item_current").sprite.name);
-		Assert.Equal ("item_1", Game.Get<UnityEngine.UI.Image> ("item_max").sprite.name);
-		Assert.True (Game.Run (() => Game.Get<ButtonPush> ("Switch").on_switch, 200));
+		Assert.InRange (enemy.transform.position.x, 10.5f, 11f);
+		GameObject chara = Chara;
+		Assert.True (Game.Run (() => Game.Mode.gamemode == GameMode.Gamemode.death, 400));
+		Assert.True (chara.transform.position.x < enemy.transform.position.x);
+		Assert.True (Game.Run (() => Chara != chara && Chara != null, 200));
+		Host.Frame (2);
+		Game.Drop ("AroundCamera", 9, 3);
+		Game.Start ();
+		Cleared (4);
+	}
+
+	[Fact]
+	public void TheSwitchOpensTheShutter ()
+	{
+		Play (3);
+		Game.Start ();
+		Assert.True (Game.Run (() => Game.Get<ButtonPush> ("Switch").on_switch, 300));
 		Host.Frame ();
 		Assert.Equal ("switch_on", Game.Get<SpriteRenderer> ("Switch").sprite.name);
-		GameObject.Find ("Charactor").GetComponent<Move> ().enabled = false;
-		Host.Frame (6);
+		Host.Frame (5);
 		Assert.False (GameObject.Find ("Shutter").transform.FindChild ("Shutter1").gameObject.activeSelf);
 		Assert.True (Game.Run (() => GameObject.Find ("Shutter") == null, 20));
+		Cleared (3);
 	}
 }
 
@@ -85,26 +82,21 @@ public class SpringTests
 	public void LandingOnASpringShrinksItAndItsClipLaunchesKuromaru ()
 	{
 		Game.Fresh ();
-		Host.Serve (Scenes.BundleUrl, ("1-1", () => {
-			GameObject root = Scenes.Level (1);
-			GameObject spring = Scenes.At (Scenes.Box (Scenes.Tagged (Scenes.Make ("Spring", root.transform, typeof (SpriteRenderer), typeof (Animator), typeof (CarryBlock), typeof (SpringAction)), "Block"), 1, 1, false), 3, 1);
-			spring.AddComponent<Rigidbody2D> ().isKinematic = true;
-			Host.Clip (spring.GetComponent<Animator> (), "shrink", 0.2f, "Springaction");
-			Scenes.At (Scenes.Box (Scenes.Make ("SpringJudge", spring.transform, typeof (SpringJudge)), 0.8f, 0.2f, true), 0, 0.55f);
-			return root;
-		}));
-		Game.Play (1);
+		PlayerPrefs.SetInt ("Stage", 2);
+		Game.Play (2);
 		Game.Start ();
 		GameObject spring = GameObject.Find ("Spring");
-		Assert.True (Game.Run (() => spring.GetComponent<Animator> ().GetBool ("shrink"), 300));
 		GameObject chara = GameObject.Find ("Charactor");
+		Assert.True (Game.Run (() => spring.GetComponent<Animator> ().GetBool ("shrink"), 300));
 		Assert.Same (chara, spring.GetComponentInChildren<SpringJudge> ().chara);
-		Assert.True (Game.Run (() => chara.GetComponent<Rigidbody2D> ().velocity.y > 0, 20));
-		Assert.Equal (10f, chara.GetComponent<Rigidbody2D> ().velocity.y, 0);
+		Assert.Equal ("item_1", Game.Get<UnityEngine.UI.Image> ("item_current").sprite.name);
+		Assert.True (Game.Run (() => chara.GetComponent<Rigidbody2D> ().velocity.y > 9, 20));
+		Assert.Contains ("jump05", Host.Played (chara.GetComponent<AudioSource> ()));
 		Assert.True (chara.GetComponent<Animator> ().GetBool ("jump"));
 		Assert.False (spring.GetComponent<Animator> ().GetBool ("shrink"));
-		Assert.Equal ("jump05", Host.Played (chara.GetComponent<AudioSource> ()).Last ());
-		Host.Frame (20);
+		Host.Frame (30);
 		Assert.True (chara.transform.position.y > 4);
+		Assert.True (Game.Run (() => Application.loadedLevelName == "Map", 600));
+		Assert.Equal (2, PlayerPrefs.GetInt ("Item2"));
 	}
 }

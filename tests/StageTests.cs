@@ -10,16 +10,7 @@ public class BlockTests
 
 	static GameObject[] Blocks () { return GameObject.FindGameObjectsWithTag ("Block").Concat (GameObject.FindGameObjectsWithTag ("CarryBlock")).ToArray (); }
 
-	// Presses over a world point, takes a block from the stock there and releases it.
-	static void Drop (float x, float y)
-	{
-		Vector3 p = Game.Screen ("MainCamera", x, y);
-		Host.Mouse (p.x, p.y, true);
-		player.GetComponent<TapJudge> ().CreateBlock (0);
-		Host.Frame (3);
-		Host.Mouse (p.x, p.y, false);
-		Host.Frame (60);
-	}
+	static void Drop (float x, float y) { Game.Drop ("MainCamera", x, y); }
 
 	[Fact]
 	public void PlaceCancelAndRunOutOfStock ()
