@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace KuromaruHost
@@ -54,7 +55,11 @@ namespace KuromaruHost
 			assets.Add (("StorySelectBundle", StorySelect));
 			assets.Add (("MessageBundle", Message));
 			assets.Add (("CreditBundle", Credit));
-			assets.Add (("CompleteBundle", () => Make ("Complete", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback))));
+			assets.Add (("CompleteBundle", () => {
+				GameObject complete = Make ("Complete", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback));
+				Music (complete.transform, "bgm_complete");
+				return complete;
+			}));
 			Host.Serve (BundleUrl, assets.ToArray ());
 			// The older loader (CreateBundleFile) asks the same server over http.
 			Host.Serve ("http://bundles.example/s/StageBundle.unity3d", assets.ToArray ());
@@ -124,11 +129,74 @@ namespace KuromaruHost
 			return Make ("GameUI", null, typeof (Canvas));
 		}
 
+		// The scene's music: a BGM AudioSource that BGMPlay starts.
+		static GameObject Music (Transform parent, string clip)
+		{
+			GameObject bgm = Make ("BGM", parent, typeof (AudioSource));
+			bgm.GetComponent<AudioSource> ().clip = new AudioClip { name = clip };
+			Make ("BGMPlay", parent, typeof (BGMPlay)).GetComponent<BGMPlay> ().BGM = bgm;
+			return bgm;
+		}
+
+		// A camera that Resolution_CameraFix fits to the screen: its size here is for a 360x640 screen over 3.155,
+		// the fix's factor there.
+		static GameObject FitCamera (string name, Transform parent, float x, float y, float size, params Type[] scripts)
+		{
+			GameObject go = At (Make (name, parent, typeof (Camera), typeof (Resolution_CameraFix)), x, y);
+			go.GetComponent<Camera> ().orthographicSize = size;
+			foreach (Type type in scripts) go.AddComponent (type);
+			return go;
+		}
+
+		static GameObject MainCamera (Transform parent, float x, float y, params Type[] scripts)
+		{
+			return Tagged (FitCamera ("MainCamera", parent, x, y, 0.95f, scripts), "MainCamera");
+		}
+
+		// The background's tiles, which BackGroundSelect paints with the world's picture (or the title's, or the story's).
+		static BackGroundSelect Background (Transform parent, bool move)
+		{
+			GameObject bg = Make ("BackGround", parent, typeof (BackGroundSelect));
+			for (int i = 0; i < 3; i++) At (Make ("Tile" + i, bg.transform, typeof (SpriteRenderer)), (i - 1) * 10.24f, 0);
+			if (move) bg.AddComponent<BackGroundMove> ();
+			return bg.GetComponent<BackGroundSelect> ();
+		}
+
+		// The pause menu's and the message's moving background, sized to the AroundCamera's view.
+		static void BackOfBack (Transform parent)
+		{
+			GameObject back = Make ("BackOfBack", parent, typeof (BackOfBackMove), typeof (BackOfBackSelect), typeof (BackOfBackSize));
+			Make ("Tile", Make ("Row", back.transform).transform, typeof (SpriteRenderer));
+		}
+
+		// A UI image placed for a 360x640 screen; Resolution_UIFix moves it for the screen's height.
+		static GameObject UIImage (string name, Transform parent, float y, params Type[] scripts)
+		{
+			GameObject go = new GameObject (name, typeof (RectTransform), typeof (Image), typeof (Resolution_UIFix));
+			go.transform.SetParent (parent);
+			go.transform.localPosition = new Vector3 (0, y, 0);
+			foreach (Type type in scripts) go.AddComponent (type);
+			return go;
+		}
+
+		// The share canvas (Social, closed by CanvasActive).
+		static void Share (Transform parent)
+		{
+			Make ("ShareCanvas", parent, typeof (Canvas), typeof (Social), typeof (CanvasActive));
+		}
+
 		static void Title ()
 		{
 			GameObject ui = UI ();
 			Tagged (Make ("GameMode", null, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.title;
 			Make ("PrefSet", null, typeof (PrefSet));
+			MainCamera (null, 0, 0);
+			Music (null, "bgm_title");
+			Background (null, false).title = true;
+			SpeakerChange speaker = Make ("Speaker", ui.transform, typeof (Image), typeof (SpeakerChange)).GetComponent<SpeakerChange> ();
+			speaker.on = new Sprite { name = "speaker_on" };
+			speaker.off = new Sprite { name = "speaker_off" };
+			Make ("ResetButton", ui.transform, typeof (Button), typeof (PrefReset));
 			Make ("StartTap", ui.transform, typeof (Image), typeof (AlphaFade));
 			GameObject start = Make ("StartButton", ui.transform, typeof (Button), typeof (AudioSource), typeof (SEManager), typeof (StartPush));
 			start.GetComponent<StartPush> ().menu = "Map";
@@ -144,20 +212,77 @@ namespace KuromaruHost
 
 		static void Tutorial ()
 		{
-			UI ();
+			GameObject ui = UI ();
 			Player ("Player", null, typeof (GameMode), typeof (stagedata), typeof (DebugGame)).GetComponent<stagedata> ().num = new[] { 3 };
 			Tagged (Make ("BundleManager", null, typeof (LoadBundle_Stage)), "BundleManager");
 			Make ("FirstTutorialStartUp", null, typeof (FirstTutorialStartUp));
 			GameObject tutorial = Make ("Tutorial", null);
-			Field (tutorial.transform, -2, 14);
-			At (Box (Tagged (Make ("Goal", tutorial.transform), "Goal"), 1, 1, true), 4, 1);
-			Charactor (tutorial.transform, 0, 0.95f, 0);
+			Field (tutorial.transform, -2, 5);
+			Field (tutorial.transform, 7, 14);
+			At (Box (Make ("Fieldout", tutorial.transform, typeof (Fieldout)), 40, 1, true), 4, -4);
+			At (Box (Tagged (Make ("Goal", tutorial.transform), "Goal"), 1, 1, true), 11, 1);
+			GameObject chara = Charactor (tutorial.transform, 0, 0.95f, 0);
+			GameObject main = MainCamera (null, 5, 2);
+			FitCamera ("AroundCamera", null, 5, 2, 1.5f);
+			Resolution_TutorialCameraFix pip = Make ("TutorialCamera", null, typeof (Camera)).AddComponent<Resolution_TutorialCameraFix> ();
+			pip.GetComponent<Camera> ().rect = new Rect (0.6f, 0.6f, 0.3f, 0.3f);
+			pip.mainsize = 1.5f;
+			Music (null, "bgm_tutorial");
+			BackGroundSelect bg = Background (null, false);
+			CharaPosreset reset = chara.AddComponent<CharaPosreset> ();
+			reset.BackGround = bg.gameObject;
+			reset.MainCamera = main;
+			Tagged (Make ("OldHint", ui.transform, typeof (Image), typeof (FlashUIObj)), "TutorialUI");
+			GameObject flag = Inactive ("Flag", ui.transform);
+			flag.AddComponent<Image> ();
+			// Each start of a life rebuilds the switch and its shutter.
+			Trap (tutorial.transform, "TutorialShutter", 8, 9.5f);
+			Hint (tutorial.transform, "ShutterReset", 0, null).AddComponent<TutorialShutterCreate> ().TutorialShutter = Host.Asset (() => Trap (null, "TutorialShutter", 8, 9.5f));
+			// The demo block is made over the pit and put down into it once くろまる has fallen in: the next life
+			// jumps onto it across the pit.
+			CreateTutorialBlock create = Hint (tutorial.transform, "CreateBlock", 1, "hint_block").AddComponent<CreateTutorialBlock> ();
+			create.tutorialblock = Host.Asset (() => Tagged (Box (Make ("TutorialBlock", null, typeof (AutoMoveBlock)), 1, 1, false), "Block"));
+			create.pos = new Vector2 (6.5f, 4);
+			create.move = new Vector2 (0, 2);
+			create.countdown = 30;
+			create.blocknumber = 1;
+			Hint (tutorial.transform, "Flagger", 2.4f, null).AddComponent<ActiveTutorialFlag> ().flag = flag;
+			Hint (tutorial.transform, "MoveBlock", 6, "hint_fall").AddComponent<MoveTutorialBlock> ().moveblocknumber = 1;
+		}
+
+		// A trigger of the tutorial that shows its hint (TutorialManager: the earlier hints go, the new one
+		// fades in on GameUI) and goes once くろまる has passed.
+		static GameObject Hint (Transform parent, string name, float x, string hint)
+		{
+			GameObject trigger = At (Box (Make (name, parent), 1, 3, true), x, 1);
+			if (hint == null) return trigger;
+			TutorialManager manager = trigger.AddComponent<TutorialManager> ();
+			manager.TutorialObj_out = true;
+			manager.TutorialObj_in = new[] { Host.Asset (() => Tagged (At (Make (hint, null, typeof (Image), typeof (TutorialUIDelay)), 0, 100), "TutorialUI")) };
+			manager.TutorialObj_in[0].GetComponent<TutorialUIDelay> ().countdown = 5;
+			return trigger;
+		}
+
+		// A switch and the shutter across the way that it opens.
+		static GameObject Trap (Transform parent, string name, float x, float shutterx)
+		{
+			GameObject trap = Make (name, parent);
+			At (Box (Make ("Switch", trap.transform, typeof (SpriteRenderer), typeof (ButtonPush)), 1, 0.4f, true), x, 0.7f);
+			GameObject shutter = At (Make ("Shutter", trap.transform, typeof (ShutterMove)), shutterx, 1);
+			shutter.GetComponent<ShutterMove> ().length = 2;
+			shutter.GetComponent<ShutterMove> ().vec = new Vector2 (0, 1);
+			for (int i = 1; i <= 2; i++) At (Box (Tagged (Make ("Shutter" + i, shutter.transform), "Block"), 1, 1, false), 0, i - 1);
+			return trap;
 		}
 
 		static void Map ()
 		{
 			GameObject ui = UI ();
 			GameObject manager = Player ("MapManager", null, typeof (MapAnimation), typeof (LastWorldManager), typeof (PushStage), typeof (ChangeScene), typeof (ResetHintnumber));
+			MainCamera (null, 0, 0);
+			Music (null, "bgm_map");
+			Share (null);
+			Make ("ReviewButton", ui.transform, typeof (Button), typeof (Open_ReviewPage));
 			GameObject nomove = Make ("NomoveCanvas", ui.transform);
 			manager.AddComponent<PopupManager> ().popup_back = Inactive ("Popup_Back", nomove.transform);
 			GameObject scroll = Make ("ScrollView", ui.transform, typeof (ScrollRect));
@@ -242,7 +367,7 @@ namespace KuromaruHost
 			if (tutorial) {
 				LoopPosition loop = c.AddComponent<LoopPosition> ();
 				loop.startpos = new Vector2 (x, y);
-				loop.endpos = new Vector2 (x + 10, y);
+				loop.endpos = new Vector2 (x + 13, y);
 				loop.loop = true;
 			}
 			Judge (c, "GroundJudge", 0, -0.5f, 0.6f, 0.1f).AddComponent<GroundJudge> ();
@@ -296,30 +421,22 @@ namespace KuromaruHost
 			GameObject player = Player ("Player", root.transform, typeof (GameMode), typeof (TapJudge), typeof (stagedata), typeof (Reset), typeof (DebugGame), typeof (ScenetoMap));
 			player.GetComponent<TapJudge> ().Block0 = new[] { block };
 			player.GetComponent<stagedata> ().num = new[] { 2 };
-			GameObject main = At (Tagged (Make ("MainCamera", root.transform, typeof (Camera), typeof (StoryCameraPos)), "MainCamera"), 0, 2);
-			main.GetComponent<Camera> ().orthographicSize = 3;
+			GameObject main = MainCamera (root.transform, 0, 2, typeof (StoryCameraPos));
 			main.GetComponent<StoryCameraPos> ().startpoint = -100;
 			main.GetComponent<StoryCameraPos> ().endpoint = 100;
-			Camera move = At (Make ("MoveCamera", root.transform, typeof (Camera), typeof (SwipeControll)), 0, 2).GetComponent<Camera> ();
-			move.orthographicSize = 3;
-			move.depth = -3;
-			GameObject around = At (Make ("AroundCamera", root.transform, typeof (Camera), typeof (Resolution_CameraFix)), 3, 2);
-			around.GetComponent<Camera> ().orthographicSize = 1.5f;
-			around.AddComponent<MoveAroundCamera> ().movetime = 1;
-			around.AddComponent<SwipeControll> ();
+			FitCamera ("MoveCamera", root.transform, 0, 2, 0.95f, typeof (SwipeControll)).GetComponent<Camera> ().depth = -3;
+			GameObject around = FitCamera ("AroundCamera", root.transform, 3, 2, 1.5f, typeof (MoveAroundCamera), typeof (SwipeControll), typeof (PinchControll));
+			around.GetComponent<MoveAroundCamera> ().movetime = 1;
+			Music (root.transform, "bgm_stage");
+			Background (root.transform, true);
+			Make ("BGOver", root.transform, typeof (SpriteRenderer), typeof (BGOverSelect));
+			Share (root.transform);
 			Field (root.transform, -3, 12);
 			At (Box (Tagged (Make ("Goal", root.transform), "Goal"), 1, 1, true), 8, 1);
 			At (Box (Make ("Fieldout", root.transform, typeof (Fieldout)), 40, 1, true), 4, -6);
 			At (Box (Tagged (Make ("Bottle", root.transform, typeof (Rotate_item)), "Item"), 1, 1, true), 3, 2);
 			if (stage == 2) Spring (root.transform, 5);
-			if (stage == 3) {
-				GameObject trap = Make ("Trap", root.transform);
-				At (Box (Make ("Switch", trap.transform, typeof (SpriteRenderer), typeof (ButtonPush)), 1, 0.4f, true), 4, 0.7f);
-				GameObject shutter = At (Make ("Shutter", trap.transform, typeof (ShutterMove)), 6, 1);
-				shutter.GetComponent<ShutterMove> ().length = 2;
-				shutter.GetComponent<ShutterMove> ().vec = new Vector2 (0, 1);
-				for (int i = 1; i <= 2; i++) At (Box (Tagged (Make ("Shutter" + i, shutter.transform), "Block"), 1, 1, false), 0, i - 1);
-			}
+			if (stage == 3) Trap (root.transform, "Trap", 4, 6);
 			if (stage == 4) {
 				GameObject enemy = At (Box (Tagged (Make ("Enemy", root.transform, typeof (Animator), typeof (Enemy0_Move), typeof (Enemy_Stopanimation)), "Enemy"), 1, 1, false), 10, 0.95f);
 				enemy.AddComponent<Rigidbody2D> ();
@@ -332,7 +449,21 @@ namespace KuromaruHost
 			GameObject hint = Tagged (Make ("Hint", root.transform), "Hint");
 			for (int i = 0; i < 2; i++) At (Make ("HintBlock" + i, hint.transform, typeof (SpriteRenderer), typeof (HintBlockScript)), 3 + i, 1);
 			GameObject pre = Make ("PreGameObj", root.transform);
-			GameObject ui = Make ("GameUI", root.transform, typeof (Canvas));
+			GameObject ui = Make ("GameUI", root.transform, typeof (Canvas), typeof (UIinteractable));
+			ui.GetComponent<UIinteractable> ().button = true;
+			// The pause and hi-speed buttons, locked by UIinteractable during a fade (layer 4).
+			GameObject pause = UIImage ("PauseButton", ui.transform, 90, typeof (Button), typeof (Pause_color));
+			pause.layer = 4;
+			pause.GetComponent<Pause_color> ().pause_on = new Sprite { name = "pause_on" };
+			pause.GetComponent<Pause_color> ().pause_off = new Sprite { name = "pause_off" };
+			GameObject hispeed = UIImage ("HispeedButton", ui.transform, 90, typeof (Button), typeof (Hispeed_Color));
+			hispeed.layer = 4;
+			hispeed.GetComponent<Hispeed_Color> ().hi_on = new Sprite { name = "hispeed_on" };
+			hispeed.GetComponent<Hispeed_Color> ().hi_off = new Sprite { name = "hispeed_off" };
+			// The four arrows of the swipe view, flashing while paused where the view can still go.
+			GameObject vectors = Make ("Vectors", ui.transform, typeof (Flash_vector));
+			foreach (VectorActive.Vectoractive v in Enum.GetValues (typeof (VectorActive.Vectoractive)))
+				Make ("Vector_" + v, vectors.transform, typeof (Image), typeof (VectorActive)).GetComponent<VectorActive> ().vectoractive = v;
 			Make ("item_current", ui.transform, typeof (Image));
 			Make ("item_max", ui.transform, typeof (Image));
 			Make ("BlockButton0", ui.transform, typeof (Image), typeof (UI_BlockCount));
@@ -343,9 +474,16 @@ namespace KuromaruHost
 			MenuManager menuManager = menu.AddComponent<MenuManager> ();
 			menuManager.PreGameObj = pre;
 			menuManager.AroundCamera = around;
+			Make ("MaxHint", menu.transform, typeof (Image), typeof (MaxHintUI));
+			Make ("CurrentHint", menu.transform, typeof (Image), typeof (CurrentHintUI));
+			BackOfBack (menu.transform);
 			player.AddComponent<Pause> ().MenuUI = menu;
-			GameObject start = Make ("StartButton", Make ("StartCanvas", ui.transform, typeof (DeleteObj)).transform);
+			GameObject canvas = Make ("StartCanvas", ui.transform, typeof (DeleteObj), typeof (UIinteractable));
+			GameObject start = Make ("StartButton", canvas.transform, typeof (EventTrigger));
+			start.layer = 4;
 			start.AddComponent<AroundEnd> ().MenuUI = menu;
+			Make ("StageTitle", canvas.transform, typeof (Image), typeof (FadeinUIObj));
+			Make ("TapStart", canvas.transform, typeof (Image), typeof (FlashUIObj));
 			return root;
 		}
 
@@ -395,11 +533,11 @@ namespace KuromaruHost
 		{
 			GameObject root = Make ("Story" + n, null);
 			Tagged (Make ("Player", root.transform, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.auto;
-			GameObject camera = At (Tagged (Make ("MainCamera", root.transform, typeof (Camera), typeof (StoryCameraPos)), "MainCamera"), 0, 2);
-			camera.GetComponent<StoryCameraPos> ().endpoint = 2;
-			GameObject bgm = Make ("BGM", root.transform, typeof (AudioSource));
-			bgm.GetComponent<AudioSource> ().clip = new AudioClip { name = "bgm_story" };
-			root.AddComponent<BGMPlay> ().BGM = bgm;
+			MainCamera (root.transform, 0, 2, typeof (StoryCameraPos)).GetComponent<StoryCameraPos> ().endpoint = 2;
+			GameObject bgm = Music (root.transform, "bgm_story");
+			BackGroundSelect bg = Background (root.transform, true);
+			bg.story = true;
+			bg.background = new Sprite { name = "bg_story" + n };
 			Field (root.transform, -4, 14);
 			GameObject chara = Charactor (root.transform, 0, 0.95f, n * 8);
 			chara.GetComponent<Move> ().AutoModespeed = 0.02f;
@@ -474,9 +612,8 @@ namespace KuromaruHost
 		{
 			GameObject root = Make ("Message", null, typeof (MessageManager));
 			Make ("GameUI", root.transform, typeof (Canvas));
-			Make ("AroundCamera", root.transform, typeof (Camera));
-			GameObject back = Make ("BackOfBack", root.transform, typeof (BackOfBackMove), typeof (BackOfBackSelect), typeof (BackOfBackSize));
-			Make ("Tile", Make ("Row", back.transform).transform, typeof (SpriteRenderer));
+			FitCamera ("AroundCamera", root.transform, 0, 0, 1.5f);
+			BackOfBack (root.transform);
 			return root;
 		}
 
@@ -485,7 +622,8 @@ namespace KuromaruHost
 		{
 			GameObject root = Make ("Credit", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback));
 			Tagged (Make ("Player", root.transform, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.auto;
-			At (Tagged (Make ("MainCamera", root.transform, typeof (Camera)), "MainCamera"), 0, 2);
+			MainCamera (root.transform, 0, 2);
+			Music (root.transform, "bgm_credit");
 			Field (root.transform, -4, 14);
 			Charactor (root.transform, 0, 0.95f, 64).GetComponent<Move> ().AutoModespeed = 0.02f;
 			At (Box (Make ("CreditEnd", root.transform, typeof (StoryEnd)), 1, 3, true), 6, 1);

@@ -4,6 +4,10 @@ using Xunit;
 
 public class ControlTests
 {
+	static string Sprite (string name) { return Game.Get<UnityEngine.UI.Image> (name).sprite.name; }
+
+	static float Alpha (string name) { return Game.Get<UnityEngine.UI.Image> (name).color.a; }
+
 	[Fact]
 	public void StartPauseHiSpeedSwipeAndReset ()
 	{
@@ -18,13 +22,17 @@ public class ControlTests
 		Assert.Equal (1f, Time.timeScale);
 
 		GameObject player = GameObject.FindWithTag ("Player");
+		Assert.Equal ("pause_off", Sprite ("PauseButton"));
 		player.GetComponent<Pause> ().MenuUIActive ();
 		Host.Frame ();
 		Assert.Equal (GameMode.Gamemode.pause, Game.Mode.gamemode);
+		Assert.Equal ("pause_on", Sprite ("PauseButton"));
 		GameObject menu = GameObject.Find ("MenuUI");
 		menu.GetComponent<MenuManager> ().DisactiveMenuUI ();
 		Assert.Equal (GameMode.Gamemode.game, Game.Mode.gamemode);
 		Assert.False (menu.activeSelf);
+		Host.Frame ();
+		Assert.Equal ("pause_off", Sprite ("PauseButton"));
 
 		Move move = Game.Get<Move> ("Charactor");
 		move.Change_Stop ();
@@ -40,9 +48,11 @@ public class ControlTests
 		Host.Frame ();
 		Assert.True (Game.Get<SwipeControll> ("MoveCamera").edge_right);
 		Assert.False (Game.Get<SwipeControll> ("MoveCamera").edge_left);
+		Assert.Equal (0f, Alpha ("Vector_right"));
+		Assert.Equal (1f, Alpha ("Vector_left"));
+		Host.Frame (27);
+		Assert.Equal (0f, Alpha ("Vector_left"));
 		Assert.Equal (3.96f, GameObject.Find ("MoveCamera").transform.position.x, 2);
-		around.gameObject.AddComponent<PinchControll> ();
-		Host.Frame ();
 		Assert.Equal (4.7f, around.orthographicSize, 3);
 		Host.Touches (new Vector2 (100, 300), new Vector2 (200, 300));
 		Host.Frame ();
@@ -56,8 +66,12 @@ public class ControlTests
 
 		move.Change_Hispeed ();
 		Assert.Equal (2f, Time.timeScale);
+		Host.Frame ();
+		Assert.Equal ("hispeed_on", Sprite ("HispeedButton"));
 		move.Change_Hispeed ();
 		Assert.Equal (1f, Time.timeScale);
+		Host.Frame ();
+		Assert.Equal ("hispeed_off", Sprite ("HispeedButton"));
 
 		GameObject chara = GameObject.Find ("Charactor");
 		player.GetComponent<Reset> ().StageReset ("1-1");
@@ -74,6 +88,8 @@ public class HintTests
 		Game.Start ();
 		GameObject.FindWithTag ("Player").GetComponent<Pause> ().MenuUIActive ();
 		Host.Frame ();
+		Assert.Equal ("hint_2", Game.Get<UnityEngine.UI.Image> ("MaxHint").sprite.name);
+		Assert.Equal ("hint_0", Game.Get<UnityEngine.UI.Image> ("CurrentHint").sprite.name);
 		GameObject.Find ("MenuUI").GetComponent<MenuManager> ().ShowMap ();
 		Host.Frame ();
 		return GameObject.Find ("Menu_HintPop");
@@ -93,6 +109,9 @@ public class HintTests
 		Assert.Null (GameObject.Find ("MenuUI"));
 		Assert.Equal (0f, Game.Get<Camera> ("AroundCamera").depth);
 		Assert.Equal (1f, Game.Get<UnityEngine.UI.Image> ("Hint_Switch").color.a);
+		GameObject.FindWithTag ("Player").GetComponent<Pause> ().MenuUIActive ();
+		Host.Frame ();
+		Assert.Equal ("hint_1", Game.Get<UnityEngine.UI.Image> ("CurrentHint").sprite.name);
 	}
 
 	[Fact]
@@ -122,67 +141,46 @@ public class TutorialTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("StartUp"));
 		LoadBundle_Stage bundle = Game.Get<LoadBundle_Stage> ("BundleManager");
 		bundle.loadprogress = 0.5f;
-		Host.Frame (600);
+		Assert.True (Game.Run (() => Game.Mode.gamemode == GameMode.Gamemode.goal, 1500));
+		Host.Frame (300);
 		Assert.Equal ("Tutorial", Application.loadedLevelName);
-		Assert.Equal (GameMode.Gamemode.goal, Game.Mode.gamemode);
 		bundle.loadprogress = 1;
 		Assert.True (Game.Run (() => Application.loadedLevelName == "Map", 100));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Item0"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Stage"));
 	}
-}
-
-public class TutorialPartsTests
-{
-	static GameObject Trigger (string name, float x, params System.Type[] scripts)
-	{
-		return KuromaruHost.Scenes.At (KuromaruHost.Scenes.Box (KuromaruHost.Scenes.Make (name, GameObject.Find ("Tutorial").transform, scripts), 0.4f, 2, true), x, 1);
-	}
 
 	[Fact]
-	public void TheTutorialsBlockUiAndRespawn ()
+	public void TheDemoBlockFillsThePitAfterTheFirstFallAndTheNextLifeCrosses ()
 	{
 		Game.Fresh ();
 		Host.LoadLevel ("Tutorial");
 		GameObject ui = GameObject.Find ("GameUI");
-		KuromaruHost.Scenes.Tagged (KuromaruHost.Scenes.Make ("OldHint", ui.transform), "TutorialUI");
-		CreateTutorialBlock create = Trigger ("Create", 1, typeof (CreateTutorialBlock)).GetComponent<CreateTutorialBlock> ();
-		create.tutorialblock = Host.Asset (() => KuromaruHost.Scenes.Make ("Block", null, typeof (AutoMoveBlock)));
-		create.pos = new Vector2 (5, 6);
-		create.move = new Vector2 (1, 1);
-		create.countdown = 2;
-		create.blocknumber = 1;
-		Trigger ("MoveBlock", 1.8f, typeof (MoveTutorialBlock)).GetComponent<MoveTutorialBlock> ().moveblocknumber = 1;
-		TutorialManager manager = Trigger ("Explain", 2.4f, typeof (TutorialManager)).GetComponent<TutorialManager> ();
-		manager.TutorialObj_out = true;
-		manager.TutorialObj_in = new[] { Host.Asset (() => KuromaruHost.Scenes.At (KuromaruHost.Scenes.Make ("NewHint", null, typeof (UnityEngine.UI.Image), typeof (TutorialUIDelay)), 10, 20)) };
-		manager.TutorialObj_in[0].GetComponent<TutorialUIDelay> ().countdown = 5;
-		GameObject flag = KuromaruHost.Scenes.Make ("Flag", null);
-		flag.SetActive (false);
-		Trigger ("Flagger", 2.4f, typeof (ActiveTutorialFlag)).GetComponent<ActiveTutorialFlag> ().flag = flag;
-		Trigger ("Fieldout", 3.2f, typeof (Fieldout));
 		GameObject chara = GameObject.Find ("Charactor");
-
+		GameObject trap = GameObject.Find ("TutorialShutter");
+		Assert.NotNull (GameObject.Find ("OldHint"));
 		Assert.True (Game.Run (() => GameObject.Find ("TutorialBlock1") != null, 100));
+		Transform block = GameObject.Find ("TutorialBlock1").transform;
 		Assert.Equal (2, GameObject.FindWithTag ("Player").GetComponent<stagedata> ().num[0]);
-		Host.Frame (10);
-		Assert.Equal (new Vector3 (6, 5, 0), GameObject.Find ("TutorialBlock1").transform.position);
-		Assert.True (Game.Run (() => chara.transform.position.x > 1.5f, 100));
-		Host.Frame (10);
-		Assert.Equal (new Vector3 (6, 3, 0), GameObject.Find ("TutorialBlock1").transform.position);
-		Assert.True (Game.Run (() => GameObject.Find ("NewHint(Clone)") != null, 100));
+		Host.Frame ();
 		Assert.Null (GameObject.Find ("OldHint"));
-		Assert.True (flag.activeSelf);
-		GameObject hint = GameObject.Find ("NewHint(Clone)");
+		GameObject hint = GameObject.Find ("hint_block(Clone)");
 		Assert.Same (ui.transform, hint.transform.parent);
-		Assert.Equal (new Vector3 (10, 20, 0), hint.transform.localPosition);
+		Assert.Equal (new Vector3 (0, 100, 0), hint.transform.localPosition);
 		Assert.Equal (0f, hint.GetComponent<UnityEngine.UI.Image> ().color.a);
 		Host.Frame (8);
 		Assert.Equal (1f, hint.GetComponent<UnityEngine.UI.Image> ().color.a);
+		Assert.True (Game.Run (() => block.position == new Vector3 (6.5f, 2, 0), 100));
+		Assert.True (Game.Run (() => GameObject.Find ("Flag") != null, 200));
 
-		Assert.True (Game.Run (() => chara == null, 200));
+		Assert.True (Game.Run (() => chara == null, 400));
+		Assert.Equal (new Vector3 (6.5f, 0, 0), block.position);
+		Assert.NotNull (GameObject.Find ("hint_fall(Clone)"));
 		GameObject again = GameObject.Find ("Charactor");
 		Assert.Same (GameObject.Find ("Tutorial").transform, again.transform.parent);
 		Assert.Equal (new Vector3 (0, 0.95f, 0), again.transform.position);
+		Assert.True (Game.Run (() => trap == null && GameObject.Find ("TutorialShutter") != null, 5));
+		Assert.True (Game.Run (() => again.transform.position.x > 10, 600));
+		Assert.True (Game.Get<ButtonPush> ("Switch").on_switch);
 	}
 }

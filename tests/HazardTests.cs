@@ -28,8 +28,12 @@ public class HazardTests
 		Assert.Equal (0, GameObject.FindWithTag ("Player").GetComponent<stagedata> ().num[0]);
 		Game.Start ();
 		GameObject chara = Chara;
+		Assert.True (Game.Run (() => chara.GetComponent<Move> ().vec == -1, 300));
+		Host.Frame ();
+		Assert.InRange (chara.transform.position.x, 1.5f, 2.5f);
+		Assert.Equal (180f, chara.transform.rotation.eulerAngles.y, 1);
+		Assert.True (GameObject.Find ("BackJudgea").transform.position.x > chara.transform.position.x);
 		Assert.True (Game.Run (() => Game.Mode.gamemode == GameMode.Gamemode.death, 600));
-		Assert.Equal (-1, chara.GetComponent<Move> ().vec);
 		Assert.True (chara.transform.position.x < -3);
 		Assert.False (chara.GetComponent<BoxCollider2D> ().enabled);
 		Assert.Equal (1, Host.Played (chara.GetComponent<AudioSource> ()).Count (c => c == "DeathSE"));

@@ -1,5 +1,4 @@
 using System.Linq;
-using KuromaruHost;
 using UnityEngine;
 using Xunit;
 
@@ -72,34 +71,23 @@ public class BlockTests
 
 public class WalkTests
 {
-	static GameObject Wall (float x, float y)
-	{
-		return Scenes.At (Scenes.Box (Scenes.Tagged (new GameObject ("Wall"), "Block"), 1, 1, false), x, y);
-	}
-
 	[Fact]
-	public void KuromaruClimbsAStepAndTurnsAtAWall ()
+	public void KuromaruClimbsAStepAndJumpsDownFromIt ()
 	{
 		Game.Fresh ();
 		Game.Play (1);
-		Wall (3, 1);
-		Wall (6, 1);
-		Wall (6, 2);
+		Game.Drop ("AroundCamera", 3, 3);
 		GameObject chara = GameObject.Find ("Charactor");
-		chara.transform.position = new Vector3 (0, 3, 0);
-		Host.Frame (3);
-		Assert.False (chara.GetComponentInChildren<GroundJudge> ().isGrouded);
-		Assert.True (Game.Run (() => chara.GetComponentInChildren<GroundJudge> ().isGrouded, 100));
-		Assert.Equal (0.95f, chara.transform.position.y, 2);
+		Assert.True (chara.GetComponentInChildren<GroundJudge> ().isGrouded);
+		Assert.Equal (1f, GameObject.FindWithTag ("Block").transform.position.y);
 		Game.Start ();
 		Assert.True (Game.Run (() => chara.transform.position.y > 1.9f, 300));
 		Assert.InRange (chara.transform.position.x, 2f, 3.5f);
-		Assert.True (Game.Run (() => chara.GetComponent<Move> ().vec == -1, 300));
-		Host.Frame ();
-		Assert.InRange (chara.transform.position.x, 4.5f, 5.5f);
-		Assert.Equal (180f, chara.transform.rotation.eulerAngles.y, 1);
-		Assert.True (chara.GetComponentInChildren<GroundJudge> ().isGrouded);
-		Assert.True (GameObject.Find ("BackJudgea").transform.position.x > chara.transform.position.x);
+		Assert.False (chara.GetComponentInChildren<GroundJudge> ().isGrouded);
+		Assert.True (Game.Run (() => chara.transform.position.x > 4, 300));
+		Assert.True (Game.Run (() => chara.GetComponentInChildren<GroundJudge> ().isGrouded, 100));
+		Assert.Equal (0.95f, chara.transform.position.y, 2);
+		Assert.Contains ("jump08", Host.Played (chara.GetComponent<AudioSource> ()));
 		Assert.Contains ("StepSE", Host.Played (chara.GetComponent<AudioSource> ()));
 	}
 }

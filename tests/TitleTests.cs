@@ -37,7 +37,7 @@ public class TitleTests
 		Host.Frame (2);
 		Assert.Null (GameObject.Find ("StartTap"));
 		PlayerPrefs.SetInt ("Stage", 9);
-		new GameObject ("Reset").AddComponent<PrefReset> ().Prefreset ();
+		Game.Get<PrefReset> ("ResetButton").Prefreset ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("Stage"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("World"));
 	}
@@ -94,6 +94,9 @@ public class BannerTests
 		Assert.EndsWith ("destroyed", Host.Log.FindLast (l => l.StartsWith ("BannerView")));
 		Game.Get<ScenetoMap> ("Player").GotoMap ();
 		Assert.False (GameObject.Find ("AdMobManager").GetComponent<AdMobManager> ().changesceneend);
+		Host.Frame ();
+		Assert.False (Game.Get<UnityEngine.UI.Button> ("PauseButton").interactable);
+		Assert.False (Game.Get<UnityEngine.EventSystems.EventTrigger> ("StartButton").enabled);
 		Assert.True (Game.Run (() => !FadeManager.Instance.SceneChange));
 		Assert.Equal ("Map", Application.loadedLevelName);
 		Assert.EndsWith ("shown at Bottom", Host.Log.FindLast (l => l.StartsWith ("BannerView")));
