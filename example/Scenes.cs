@@ -237,22 +237,22 @@ namespace KuromaruHost
 			flag.AddComponent<Image> ();
 			// Each start of a life rebuilds the switch and its shutter.
 			Trap (tutorial.transform, "TutorialShutter", 8, 9.5f);
-			Hint (tutorial.transform, "ShutterReset", 0, null).AddComponent<TutorialShutterCreate> ().TutorialShutter = Host.Asset (() => Trap (null, "TutorialShutter", 8, 9.5f));
+			TutorialTrigger (tutorial.transform, "ShutterReset", 0, null).AddComponent<TutorialShutterCreate> ().TutorialShutter = Host.Asset (() => Trap (null, "TutorialShutter", 8, 9.5f));
 			// The demo block is made over the pit and put down into it once くろまる has fallen in: the next life
 			// jumps onto it across the pit.
-			CreateTutorialBlock create = Hint (tutorial.transform, "CreateBlock", 1, "hint_block").AddComponent<CreateTutorialBlock> ();
+			CreateTutorialBlock create = TutorialTrigger (tutorial.transform, "CreateBlock", 1, "hint_block").AddComponent<CreateTutorialBlock> ();
 			create.tutorialblock = Host.Asset (() => Tagged (Box (Make ("TutorialBlock", null, typeof (AutoMoveBlock)), 1, 1, false), "Block"));
 			create.pos = new Vector2 (6.5f, 4);
 			create.move = new Vector2 (0, 2);
 			create.countdown = 30;
 			create.blocknumber = 1;
-			Hint (tutorial.transform, "Flagger", 2.4f, null).AddComponent<ActiveTutorialFlag> ().flag = flag;
-			Hint (tutorial.transform, "MoveBlock", 6, "hint_fall").AddComponent<MoveTutorialBlock> ().moveblocknumber = 1;
+			TutorialTrigger (tutorial.transform, "Flagger", 2.4f, null).AddComponent<ActiveTutorialFlag> ().flag = flag;
+			TutorialTrigger (tutorial.transform, "MoveBlock", 6, "hint_fall").AddComponent<MoveTutorialBlock> ().moveblocknumber = 1;
 		}
 
-		// A trigger of the tutorial that shows its hint (TutorialManager: the earlier hints go, the new one
+		// A trigger of the tutorial; with a hint, it shows it (TutorialManager: the earlier hints go, the new one
 		// fades in on GameUI) and goes once くろまる has passed.
-		static GameObject Hint (Transform parent, string name, float x, string hint)
+		static GameObject TutorialTrigger (Transform parent, string name, float x, string hint)
 		{
 			GameObject trigger = At (Box (Make (name, parent), 1, 3, true), x, 1);
 			if (hint == null) return trigger;

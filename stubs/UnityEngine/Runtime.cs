@@ -219,13 +219,10 @@ namespace UnityEngine
 				}
 				e.playing &= on;
 				e.was = on;
-				if (e.playing && (e.clock += dt) >= e.seconds) {
-					e.playing = false;
-					events[i] = e;
-					gameObject.SendMessage (e.message, e.arg);
-				} else {
-					events[i] = e;
-				}
+				bool ends = e.playing && (e.clock += dt) >= e.seconds;
+				e.playing &= !ends;
+				events[i] = e;
+				if (ends) gameObject.SendMessage (e.message, e.arg);
 			}
 		}
 	}
