@@ -254,7 +254,7 @@ namespace KuromaruHost
 		// fades in on GameUI) and goes once くろまる has passed.
 		static GameObject TutorialTrigger (Transform parent, string name, float x, string hint)
 		{
-			GameObject trigger = At (Box (Make (name, parent), 1, 3, true), x, 1);
+			GameObject trigger = Zone (parent, name, x);
 			if (hint == null) return trigger;
 			TutorialManager manager = trigger.AddComponent<TutorialManager> ();
 			manager.TutorialObj_out = true;
@@ -496,10 +496,26 @@ namespace KuromaruHost
 			Host.Clip (spring.GetComponent<Animator> (), "shrink", 0.2f, "Springaction");
 		}
 
+		// The auto mode of the stories and the credit: a field and くろまる walking on it by itself.
+		static GameObject AutoWalk (Transform root, int stage)
+		{
+			Tagged (Make ("Player", root, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.auto;
+			Field (root, -4, 14);
+			GameObject chara = Charactor (root, 0, 0.95f, stage);
+			chara.GetComponent<Move> ().AutoModespeed = 0.02f;
+			return chara;
+		}
+
+		// A trigger across the way, which くろまる passes through.
+		static GameObject Zone (Transform parent, string name, float x)
+		{
+			return At (Box (Make (name, parent), 1, 3, true), x, 1);
+		}
+
 		// A trigger that sets くろまる's speed while it passes (CharactorSpeedManager).
 		static GameObject Trigger (Transform parent, string name, float x, GameObject chara, float speed, int count, float next)
 		{
-			GameObject t = At (Box (Make (name, parent), 1, 3, true), x, 1);
+			GameObject t = Zone (parent, name, x);
 			CharactorSpeedManager csm = t.AddComponent<CharactorSpeedManager> ();
 			csm.Chara = chara;
 			csm.speed = speed;
@@ -532,15 +548,12 @@ namespace KuromaruHost
 		public static GameObject Story (int n)
 		{
 			GameObject root = Make ("Story" + n, null);
-			Tagged (Make ("Player", root.transform, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.auto;
 			MainCamera (root.transform, 0, 2, typeof (StoryCameraPos)).GetComponent<StoryCameraPos> ().endpoint = 2;
 			GameObject bgm = Music (root.transform, "bgm_story");
 			BackGroundSelect bg = Background (root.transform, true);
 			bg.story = true;
 			bg.background = new Sprite { name = "bg_story" + n };
-			Field (root.transform, -4, 14);
-			GameObject chara = Charactor (root.transform, 0, 0.95f, n * 8);
-			chara.GetComponent<Move> ().AutoModespeed = 0.02f;
+			GameObject chara = AutoWalk (root.transform, n * 8);
 			chara.AddComponent<CharactorAction> ();
 			Animator clips = chara.GetComponent<Animator> ();
 			Host.Clip (clips, "happy", 0.2f, "CreatePrefab", StoryObj ("story_flower"));
@@ -621,12 +634,10 @@ namespace KuromaruHost
 		static GameObject Credit ()
 		{
 			GameObject root = Make ("Credit", null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback));
-			Tagged (Make ("Player", root.transform, typeof (GameMode)), "Player").GetComponent<GameMode> ().gamemode = GameMode.Gamemode.auto;
 			MainCamera (root.transform, 0, 2);
 			Music (root.transform, "bgm_credit");
-			Field (root.transform, -4, 14);
-			Charactor (root.transform, 0, 0.95f, 64).GetComponent<Move> ().AutoModespeed = 0.02f;
-			At (Box (Make ("CreditEnd", root.transform, typeof (StoryEnd)), 1, 3, true), 6, 1);
+			AutoWalk (root.transform, 64);
+			Zone (root.transform, "CreditEnd", 6).AddComponent<StoryEnd> ();
 			return root;
 		}
 
