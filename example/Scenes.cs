@@ -197,6 +197,7 @@ namespace KuromaruHost
 			speaker.on = new Sprite { name = "speaker_on" };
 			speaker.off = new Sprite { name = "speaker_off" };
 			Make ("ResetButton", ui.transform, typeof (Button), typeof (PrefReset));
+			Share (null);
 			Make ("StartTap", ui.transform, typeof (Image), typeof (AlphaFade));
 			GameObject start = Make ("StartButton", ui.transform, typeof (Button), typeof (AudioSource), typeof (SEManager), typeof (StartPush));
 			start.GetComponent<StartPush> ().menu = "Map";
@@ -542,12 +543,12 @@ namespace KuromaruHost
 		// A story, played in auto mode: くろまる walks through triggers that set its speed. Scene1 puts an
 		// object on it, starts its clips (a flower put on by CharactorAction), plays an SE, removes a prop and
 		// widens the camera's range; Scene2 turns it back, starts the clip that takes its objects off and fades
-		// the music; End ends the story (Story7: StoryEndManager, to the Credit the first time). Story1: the
-		// rice ball eaten in くろまる's clip; Story3: the ribbon blown off by the whirlwind to a bird; Story7:
-		// shiroko's goal jump.
+		// the music; End ends the story (Story7: StoryEndManager, to the Credit the first time); the skip button
+		// (Scenetoback) ends it at once. Story1: the rice ball eaten in くろまる's clip; Story3: the ribbon blown
+		// off by the whirlwind to a bird; Story7: shiroko's goal jump.
 		public static GameObject Story (int n)
 		{
-			GameObject root = Make ("Story" + n, null);
+			GameObject root = Make ("Story" + n, null, typeof (AudioSource), typeof (SEManager), typeof (Scenetoback));
 			MainCamera (root.transform, 0, 2, typeof (StoryCameraPos)).GetComponent<StoryCameraPos> ().endpoint = 2;
 			GameObject bgm = Music (root.transform, "bgm_story");
 			BackGroundSelect bg = Background (root.transform, true);

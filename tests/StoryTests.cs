@@ -41,6 +41,13 @@ public class StoryTests
 		Assert.True (Game.Run (() => Application.loadedLevelName == "Story7" && !FadeManager.Instance.SceneChange, 100));
 		Assert.True (Game.Run (() => Application.loadedLevelName != "Story7" && !FadeManager.Instance.SceneChange, 1000));
 		Assert.Equal ("Map", Application.loadedLevelName);
+
+		PlayerPrefs.SetInt ("WatchStory7", 0);
+		FadeManager.Instance.LoadLevel ("Story7", 0.35f);
+		Assert.True (Game.Run (() => Application.loadedLevelName == "Story7" && !FadeManager.Instance.SceneChange, 100));
+		Game.Get<Scenetoback> ("Story7(Clone)").Gotoback ();
+		Assert.True (Game.Run (() => Application.loadedLevelName == "Credit", 400));
+		Assert.Equal (1, PlayerPrefs.GetInt ("WatchStory7"));
 	}
 }
 
@@ -65,6 +72,11 @@ public class StorySelectTests
 		Game.Get<ChangeScene> ("StorySelect(Clone)").Changescene ("Story2");
 		Wait ("Story2");
 		Wait ("StorySelect");
+		Game.Get<ChangeScene> ("StorySelect(Clone)").Changescene ("Story2");
+		Wait ("Story2");
+		Host.Frame (2);
+		Game.Get<Scenetoback> ("Story2(Clone)").Gotoback ();
+		Assert.True (Game.Run (() => Application.loadedLevelName == "StorySelect" && !FadeManager.Instance.SceneChange, 60));
 		Host.Frame (2);
 		Game.Get<Scenetoback> ("StorySelect(Clone)").Gotoback ();
 		Wait ("Map");
