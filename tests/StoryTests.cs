@@ -74,7 +74,6 @@ public class StorySelectTests
 		Wait ("StorySelect");
 		Game.Get<ChangeScene> ("StorySelect(Clone)").Changescene ("Story2");
 		Wait ("Story2");
-		Host.Frame (2);
 		Game.Get<Scenetoback> ("Story2(Clone)").Gotoback ();
 		Assert.True (Game.Run (() => Application.loadedLevelName == "StorySelect" && !FadeManager.Instance.SceneChange, 60));
 		Host.Frame (2);
