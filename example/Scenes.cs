@@ -410,11 +410,21 @@ namespace KuromaruHost
 			return block;
 		}
 
+		// A block two high, held by its upper half: carried half a unit below the grid point under the finger.
+		static GameObject TallBlock ()
+		{
+			GameObject block = Block ();
+			block.GetComponent<BoxCollider2D> ().size = new Vector2 (1, 2);
+			block.GetComponent<CarryBlock> ().downoffset = true;
+			foreach (Transform judge in block.transform) At (judge.gameObject, 0, -1);
+			return block;
+		}
+
 		// A stage of the bundle: a field with the fall-out zone (Fieldout) below it, くろまる, the goal, an item
 		// one block up on くろまる's way (reached from a block put as a step), two hint blocks, the stock of two
-		// blocks, cameras and the stage UI. In world 1, stage 2 holds a spring, stage 3 a switch that opens the
-		// shutter across the way, and stage 4 an enemy that walks to the wall, turns and comes at くろまる
-		// unless a block at x 9 turns it.
+		// blocks (stage 5: and a tall block), cameras and the stage UI. In world 1, stage 2 holds a spring,
+		// stage 3 a switch that opens the shutter across the way, and stage 4 an enemy that walks to the wall,
+		// turns and comes at くろまる unless a block at x 9 turns it.
 		public static GameObject Level (int stage)
 		{
 			GameObject root = Make (StageName (stage), null);
@@ -422,6 +432,10 @@ namespace KuromaruHost
 			GameObject player = Player ("Player", root.transform, typeof (GameMode), typeof (TapJudge), typeof (stagedata), typeof (Reset), typeof (DebugGame), typeof (ScenetoMap));
 			player.GetComponent<TapJudge> ().Block0 = new[] { block };
 			player.GetComponent<stagedata> ().num = new[] { 2 };
+			if (stage == 5) {
+				player.GetComponent<TapJudge> ().Block0 = new[] { block, Host.Asset (TallBlock) };
+				player.GetComponent<stagedata> ().num = new[] { 2, 1 };
+			}
 			GameObject main = MainCamera (root.transform, 0, 2, typeof (StoryCameraPos));
 			main.GetComponent<StoryCameraPos> ().startpoint = -100;
 			main.GetComponent<StoryCameraPos> ().endpoint = 100;
@@ -468,6 +482,7 @@ namespace KuromaruHost
 			Make ("item_current", ui.transform, typeof (Image));
 			Make ("item_max", ui.transform, typeof (Image));
 			Make ("BlockButton0", ui.transform, typeof (Image), typeof (UI_BlockCount));
+			if (stage == 5) Make ("BlockButton1", ui.transform, typeof (Image), typeof (UI_BlockCount)).GetComponent<UI_BlockCount> ().blocknumber = 1;
 			GameObject switches = Make ("HintSwitchManager", ui.transform);
 			Make ("Hint_Switch", switches.transform, typeof (Image), typeof (HintSwitch));
 			Make ("Hint_display", switches.transform);
@@ -647,7 +662,7 @@ namespace KuromaruHost
 		{
 			float h = Screen.height * camera.rect.height, w = Screen.width * camera.rect.width;
 			Vector3 c = camera.transform.position;
-			return new Vector3 ((x - c.x) / (camera.orthographicSize * w / h) * w / 2 + w / 2, (y - c.y) / camera.orthographicSize * h / 2 + h / 2, 0);
+			return new Vector3 ((x - c.x) / (camera.orthographicSize * w / h) * w / 2 + w / 2 + Screen.width * camera.rect.x, (y - c.y) / camera.orthographicSize * h / 2 + h / 2 + Screen.height * camera.rect.y, 0);
 		}
 	}
 }

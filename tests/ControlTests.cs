@@ -53,6 +53,16 @@ public class ControlTests
 		Host.Frame (27);
 		Assert.Equal (0f, Alpha ("Vector_left"));
 		Assert.Equal (3.96f, GameObject.Find ("MoveCamera").transform.position.x, 2);
+		// A mouse with no touch screen swipes as a finger does.
+		Host.Touches ();
+		Host.Mouse (from.x, from.y, true);
+		Host.Frame ();
+		Host.Mouse (from.x + 100, from.y, true);
+		Host.Frame ();
+		Host.Mouse (from.x + 100, from.y, false);
+		Host.Frame ();
+		Host.Touches (null);
+		Assert.Equal (3.02f, GameObject.Find ("MoveCamera").transform.position.x, 2);
 		Assert.Equal (4.7f, around.orthographicSize, 3);
 		Host.Touches (new Vector2 (100, 300), new Vector2 (200, 300));
 		Host.Frame ();

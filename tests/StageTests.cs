@@ -67,6 +67,25 @@ public class BlockTests
 		Host.Frame (60);
 		Assert.Equal (1f, Assert.Single (Blocks ()).transform.position.y);
 	}
+
+	[Fact]
+	public void ATallBlockHangsBelowThePointerAndRestsOnTheField ()
+	{
+		Game.Fresh ();
+		PlayerPrefs.SetInt ("Stage", 5);
+		Game.Play (5);
+		Game.Start ();
+		Vector3 p = Game.Screen ("MainCamera", 6, 3);
+		Host.Mouse (p.x, p.y, true);
+		player.GetComponent<TapJudge> ().CreateBlock (1);
+		Host.Frame (3);
+		Transform tall = player.GetComponent<TapJudge> ().CarryBlock.transform;
+		Assert.Equal (new Vector3 (6, 2.5f, -2), tall.position);
+		Host.Mouse (p.x, p.y, false);
+		Host.Frame (60);
+		Assert.Equal (new Vector3 (6, 1.5f, -2), tall.position);
+		Assert.Equal (0, player.GetComponent<stagedata> ().num[1]);
+	}
 }
 
 public class WalkTests

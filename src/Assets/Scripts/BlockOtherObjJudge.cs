@@ -12,6 +12,7 @@ public class CameraPos:MonoBehaviour{
 }
 public class BlockOtherObjJudge : MonoBehaviour{
 	public bool is_gravity;
+	bool supported;
 
 	void Start(){
 	}
@@ -28,10 +29,14 @@ public class BlockOtherObjJudge : MonoBehaviour{
 			is_gravity = true;
 		}
 	}
+	void FixedUpdate(){
+		supported = false;
+	}
 	void OnTriggerStay2D(Collider2D other){
 		if (other.tag == "Field" || other.tag == "Block" || other.tag == "CarryBlock" || other.tag == "Charactor" || other.tag == "Enemy") {
 			this.gameObject.GetComponentInParent<Gravity> ().gravity = false;
-		} else {
+			supported = true;
+		} else if (!supported) {
 			this.gameObject.GetComponentInParent<Gravity> ().gravity = true;
 		}
 

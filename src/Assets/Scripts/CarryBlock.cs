@@ -41,7 +41,7 @@ public class CarryBlock : MonoBehaviour{
 		if (upoffset) {
 			offset.y += 0.5f;
 		} else if (downoffset) {
-			offset.y += 0.5f;
+			offset.y -= 0.5f;
 		}
 		ablemove = false;
 		spriterenderer = this.gameObject.GetComponent<SpriteRenderer> ();

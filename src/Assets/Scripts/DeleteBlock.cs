@@ -33,18 +33,18 @@ public class DeleteBlock : MonoBehaviour{
 			}
 		}
 	}
-	void OnColliderStay2D(Collision2D other){
+	void OnCollisionStay2D(Collision2D other){
 		if (this.gameObject.transform.tag == "CarryBlock") {
 			if (other.transform.tag == "CantPut" || other.transform.tag == "Block" || other.transform.tag == "Field" || other.transform.tag == "Goal") {
 				isdeleted = true;
 			}
 		}
 	}
-	void OnColliderExit2D(Collision2D other){
+	void OnCollisionExit2D(Collision2D other){
 		if (this.gameObject.transform.tag == "CarryBlock") {
 			Debug.Log ("a");
 			if (other.transform.tag == "CantPut" || other.transform.tag == "Block" || other.transform.tag == "Field" || other.transform.tag == "Goal") {
-				isdeleted = true;
+				isdeleted = false;
 			}
 		}
 	}

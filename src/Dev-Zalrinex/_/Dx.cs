@@ -44,7 +44,7 @@ public class DeathJudge : UnityEngine.MonoBehaviour {
     }
     private void CreateTutorialChara() {
         this.tutorialchara = (UnityEngine.GameObject)UnityEngine.Resources.Load("TutorialCharactor");
-        UnityEngine.GameObject chara = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.tutorialchara, (UnityEngine.Vector3)this.gameObject.GetComponent<LoopPosition>().startpos, new UnityEngine.Quaternion(0f, 0f, 0f, 0f));
+        UnityEngine.GameObject chara = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.tutorialchara, (UnityEngine.Vector3)this.gameObject.GetComponent<LoopPosition>().startpos, UnityEngine.Quaternion.identity);
         chara.transform.SetParent(UnityEngine.GameObject.Find("Tutorial").transform);
         chara.name = ((UnityEngine.Object)this.gameObject).name;
         return;

@@ -15,7 +15,7 @@ public class StoryDeleteObj : MonoBehaviour
 
 	void OnTriggerStay2D (Collider2D other)
 	{
-		if (csm.count == 0 || (csm.count > 0 && csm.count == delcount)) {
+		if (delcount == 0 || (delcount > 0 && csm.count == delcount)) {
 			if (is_called == false) {
 				is_called = true;
 				Destroy (delobj);

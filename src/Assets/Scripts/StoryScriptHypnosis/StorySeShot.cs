@@ -18,7 +18,7 @@ public class StorySeShot : MonoBehaviour
     
 	void OnTriggerStay2D (Collider2D other)
 	{
-		if (csm.count == 0 || (csm.count > 0 && csm.count == shotcount)) {
+		if (shotcount == 0 || (shotcount > 0 && csm.count == shotcount)) {
 			if (is_called == false) {
 				is_called = true;
 				Chara.gameObject.GetComponentInParent<SEManager> ().SEShot (se); 

@@ -22,9 +22,9 @@ public class TutorialShutterCreate : MonoBehaviour
 	{
 		if (other.transform.tag == "Charactor")
 		{
+			Destroy(GameObject.Find("TutorialShutter"));
 			GameObject obj = (GameObject)Instantiate(TutorialShutter, TutorialShutter.transform.position, TutorialShutter.transform.rotation);
 			obj.name = "TutorialShutter";
-			Destroy(GameObject.Find("TutorialShutter"));
 		}
 	}
 }

@@ -92,7 +92,7 @@ public class MoveAroundCamera : MonoBehaviour
 			pos.y += Posfix(gameObject.transform.position.y, mc.transform.position.y, (firstpos.y - Maincamera.transform.position.y) / movetime);
 			size += Sizefix(Aroundcamera.orthographicSize, Maincamera.orthographicSize, (firstsize - Maincamera.orthographicSize) / movetime);
 			//AROUNDカメラとmaincameraが合わさったら終了。surgetのほうはバグ修正のため。
-			if (Vector2.Distance(Maincamera.gameObject.transform.position, pos) <= (Mathf.Sqrt(posmovedis.x + posmovedis.y)) && (Maincamera.orthographicSize + sizemovedis) >= Aroundcamera.orthographicSize || bugfixcntdown == 0)
+			if (Vector2.Distance(Maincamera.gameObject.transform.position, pos) <= (Mathf.Sqrt(posmovedis.x * posmovedis.x + posmovedis.y * posmovedis.y)) && (Maincamera.orthographicSize + sizemovedis) >= Aroundcamera.orthographicSize || bugfixcntdown == 0)
 			{
 				player.GetComponent<GameMode>().StartGame();
 				bugfixcntdown--;
@@ -138,11 +138,11 @@ public class MoveAroundCamera : MonoBehaviour
 		if (around > main)
 		{
 
-			return -speed;
+			return -Abs(speed);
 		}
 		else if (around < main)
 		{
-			return -speed;
+			return Abs(speed);
 		}
 		return 0f;
 	}

@@ -43,7 +43,7 @@ public class SwipeControll : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
 		{
 			//0でtouch情報を初期化しました
-			touch = Input.GetTouch(0);
+			touch = Input.touchCount > 0 ? Input.GetTouch(0) : new Touch { position = Input.mousePosition };
 			pretouchpos = Camera.main.ScreenToWorldPoint(touch.position);
 			currentpos = pretouchpos;
 		}

@@ -8,7 +8,7 @@ public class Debug_StageSelect : MonoBehaviour {
 	}
 
 	public void StageSelect(bool up){
-		if (PlayerPrefs.GetInt ("Stage") < 64) {
+		if (!up || PlayerPrefs.GetInt ("Stage") < 64) {
 			if (up)
 				PlayerPrefs.SetInt ("Stage", PlayerPrefs.GetInt ("Stage") + 1);
 			else 
@@ -37,7 +37,7 @@ public class Debug_StageSelect : MonoBehaviour {
 		PlayerPrefs.SetInt ("MiddleLine", 6);
 		PlayerPrefs.SetInt ("Stage",56);
 		PlayerPrefs.SetInt ("World", 7);
-		PlayerPrefs.SetInt ("SuddenLineNum", 6);
+		PlayerPrefs.SetInt ("SuddenLineNum", 55);
 		for (int j = 1; j <=55; j ++) {
 			if (j != 1) {
 				PlayerPrefs.SetInt ("Item" + j, 2);
@@ -51,7 +51,7 @@ public class Debug_StageSelect : MonoBehaviour {
 		PlayerPrefs.SetInt ("MiddleLine", 7);
 		PlayerPrefs.SetInt ("Stage",64);
 		PlayerPrefs.SetInt ("World", 7);
-		PlayerPrefs.SetInt ("SuddenLineNum", 7);
+		PlayerPrefs.SetInt ("SuddenLineNum", 63);
 		for (int j = 1; j <=63; j ++) {
 			if (j != 57) {
 				PlayerPrefs.SetInt ("Item" + j, 2);
