@@ -430,12 +430,8 @@ namespace KuromaruHost
 			GameObject root = Make (StageName (stage), null);
 			GameObject block = Host.Asset (Block);
 			GameObject player = Player ("Player", root.transform, typeof (GameMode), typeof (TapJudge), typeof (stagedata), typeof (Reset), typeof (DebugGame), typeof (ScenetoMap));
-			player.GetComponent<TapJudge> ().Block0 = new[] { block };
-			player.GetComponent<stagedata> ().num = new[] { 2 };
-			if (stage == 5) {
-				player.GetComponent<TapJudge> ().Block0 = new[] { block, Host.Asset (TallBlock) };
-				player.GetComponent<stagedata> ().num = new[] { 2, 1 };
-			}
+			player.GetComponent<TapJudge> ().Block0 = stage == 5 ? new[] { block, Host.Asset (TallBlock) } : new[] { block };
+			player.GetComponent<stagedata> ().num = stage == 5 ? new[] { 2, 1 } : new[] { 2 };
 			GameObject main = MainCamera (root.transform, 0, 2, typeof (StoryCameraPos));
 			main.GetComponent<StoryCameraPos> ().startpoint = -100;
 			main.GetComponent<StoryCameraPos> ().endpoint = 100;
