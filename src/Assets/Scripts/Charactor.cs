@@ -7,14 +7,12 @@ public class DeathJudge : UnityEngine.MonoBehaviour {
     public bool tutorial;
     private UnityEngine.GameObject tutorialchara;
     private UnityEngine.GameObject CharaCenter;
-    public DeathJudge() : base() {}
     private void Start() {
         this.is_death = false;
         this.countdownfirstset = 75;
         this.countdown = this.countdownfirstset;
         this.player = UnityEngine.GameObject.FindWithTag("Player");
         this.CharaCenter = !this.tutorial ? UnityEngine.GameObject.Find("CharaCenter") : UnityEngine.GameObject.Find("TutorialCharaCenter");
-        return;
     }
     private void Update() {
         if (!this.tutorial) {
@@ -30,38 +28,34 @@ public class DeathJudge : UnityEngine.MonoBehaviour {
             }
         } else {
             if (this.tutorial && this.is_death) {
-                ((UnityEngine.Behaviour)this.gameObject.GetComponent<Move>()).enabled = false;
+                this.gameObject.GetComponent<Move>().enabled = false;
                 this.Invalid_ColRid();
                 this.Death_Animation();
                 this.countdown--;
                 if (this.countdown == 0) {
                     this.CreateTutorialChara();
-                    UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+                    UnityEngine.Object.Destroy(this.gameObject);
                 }
             }
         }
-        return;
     }
     private void CreateTutorialChara() {
         this.tutorialchara = (UnityEngine.GameObject)UnityEngine.Resources.Load("TutorialCharactor");
-        UnityEngine.GameObject chara = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.tutorialchara, (UnityEngine.Vector3)this.gameObject.GetComponent<LoopPosition>().startpos, UnityEngine.Quaternion.identity);
+        UnityEngine.GameObject chara = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.tutorialchara, this.gameObject.GetComponent<LoopPosition>().startpos, UnityEngine.Quaternion.identity);
         chara.transform.SetParent(UnityEngine.GameObject.Find("Tutorial").transform);
-        chara.name = ((UnityEngine.Object)this.gameObject).name;
-        return;
+        chara.name = this.gameObject.name;
     }
     private void DeathSE() {
         this.gameObject.GetComponent<SEManager>().SEShot(this.deathse);
-        return;
     }
     private void Invalid_ColRid() {
-        ((UnityEngine.Behaviour)this.gameObject.GetComponent<UnityEngine.BoxCollider2D>()).enabled = false;
+        this.gameObject.GetComponent<UnityEngine.BoxCollider2D>().enabled = false;
         foreach (UnityEngine.Transform child in this.transform) {
             if (child.name != "BlockJudge5(BackBlock)" && child.name != "CharaCenter" && child.name != "TutorialCharaCenter") {
-                ((UnityEngine.Behaviour)child.gameObject.GetComponent<UnityEngine.BoxCollider2D>()).enabled = false;
+                child.gameObject.GetComponent<UnityEngine.BoxCollider2D>().enabled = false;
             }
         }
         this.gameObject.GetComponent<UnityEngine.Rigidbody2D>().isKinematic = true;
-        return;
     }
     private void Death_Animation() {
         if (this.countdown == this.countdownfirstset) {
@@ -79,19 +73,16 @@ public class DeathJudge : UnityEngine.MonoBehaviour {
             pos.y -= 0.05f;
             this.gameObject.transform.position = pos;
         }
-        return;
     }
 }
 
 public class EnemyJudge : UnityEngine.MonoBehaviour {
-    public EnemyJudge() : base() {}
     private void Start() {
     }
     private void OnCollisionStay2D(UnityEngine.Collision2D other) {
         if (other.gameObject.tag == "Enemy") {
             this.gameObject.GetComponentInParent<DeathJudge>().is_death = true;
         }
-        return;
     }
 }
 
@@ -103,7 +94,6 @@ public class GetItem : UnityEngine.MonoBehaviour {
     private int itemcurrent;
     private UnityEngine.GameObject item_max;
     private UnityEngine.GameObject item_current;
-    public GetItem() : base() {}
     private void Start() {
         UnityEngine.GameObject[] items = UnityEngine.GameObject.FindGameObjectsWithTag("Item");
         this.maxitemcnt = items.Length;
@@ -117,29 +107,25 @@ public class GetItem : UnityEngine.MonoBehaviour {
             this.item_max.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
             this.itemse = (UnityEngine.AudioClip)UnityEngine.Resources.Load("ItemSE");
         }
-        return;
     }
     private void Update() {
         if (this.player.GetComponent<GameMode>().gamemode != GameMode.Gamemode.auto) {
             UnityEngine.Sprite sprite = UnityEngine.Resources.Load<UnityEngine.Sprite>("item_" + this.itemcurrent);
             this.item_current.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
         }
-        return;
     }
     private void OnTriggerEnter2D(UnityEngine.Collider2D other) {
         if (other.tag == "Item") {
-            UnityEngine.Object.Destroy((UnityEngine.Object)other.gameObject);
+            UnityEngine.Object.Destroy(other.gameObject);
             this.PlaySE();
             this.itemcurrent++;
             if (this.maxitemcnt <= this.itemcurrent) {
                 this.completeitem = true;
             }
         }
-        return;
     }
     private void PlaySE() {
         this.gameObject.GetComponentInParent<SEManager>().SEShot(this.itemse);
-        return;
     }
 }
 
@@ -154,13 +140,11 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
     private bool is_complete;
     private bool tutorialend;
     private bool tutorial_scenechange;
-    public GoalJudge() : base() {}
     private void Start() {
         this.countdown = 140;
         this.is_goal = false;
         this.player = UnityEngine.GameObject.FindWithTag("Player");
         this.gamemode = this.player.GetComponent<GameMode>();
-        return;
     }
     private void FixedUpdate() {
         if (this.is_goal && this.countdown >= 0) {
@@ -197,8 +181,7 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
                     }
                 }
                 if (stage == 57 && world == 7) {
-                    int i;
-                    for (i = 1; i <= 56; i++) {
+                    for (int i = 1; i <= 56; i++) {
                         if (UnityEngine.PlayerPrefs.GetInt("Item" + i) != 2) {
                             break;
                         }
@@ -208,8 +191,7 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
                     }
                 }
                 if (UnityEngine.PlayerPrefs.GetInt("ClearAllStage") == 1 && UnityEngine.PlayerPrefs.GetInt("WatchLast") != 1) {
-                    int j;
-                    for (j = 1; j <= 64; j++) {
+                    for (int j = 1; j <= 64; j++) {
                         if (UnityEngine.PlayerPrefs.GetInt("Item" + j) != 2) {
                             break;
                         }
@@ -242,7 +224,6 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
             this.tutorial_scenechange = true;
             FadeManager.Instance.LoadLevel("Map", 0.1f);
         }
-        return;
     }
     public void goaljump() {
     }
@@ -250,7 +231,6 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
     }
     private void GoalSE() {
         this.gameObject.GetComponentInParent<SEManager>().SEShot(this.goalse);
-        return;
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D other) {
         if (other.transform.name == "AroundGoal") {
@@ -259,28 +239,24 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
         }
         if (other.tag == "Goal" && this.gameObject.transform.parent.GetComponentInChildren<GroundJudge>().isGrouded) {
             this.is_goal = true;
-            ((UnityEngine.Behaviour)this.gameObject.GetComponentInParent<DeathJudge>()).enabled = false;
+            this.gameObject.GetComponentInParent<DeathJudge>().enabled = false;
             this.gameObject.GetComponentInParent<UnityEngine.Animator>().SetBool("pause", true);
             this.gamemode.gamemode = GameMode.Gamemode.goal;
         }
-        return;
     }
     private void OnTriggerExit2D(UnityEngine.Collider2D other) {
         if (other.transform.name == "AroundGoal") {
             this.gameObject.GetComponentInParent<Move>().aroundgoal = false;
         }
-        return;
     }
 }
 
 public class GroundJudge : UnityEngine.MonoBehaviour {
     public bool isGrouded;
     private bool grndout;
-    public GroundJudge() : base() {}
     private void Start() {
         this.isGrouded = false;
         this.grndout = true;
-        return;
     }
     private void FixedUpdate() {
         if (this.grndout) {
@@ -290,7 +266,6 @@ public class GroundJudge : UnityEngine.MonoBehaviour {
             this.isGrouded = true;
         }
         this.grndout = true;
-        return;
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D other) {
         if (other.tag == "Block") {
@@ -299,7 +274,6 @@ public class GroundJudge : UnityEngine.MonoBehaviour {
         if (other.tag == "Field") {
             this.grndout = false;
         }
-        return;
     }
 }
 
@@ -312,14 +286,12 @@ public class Jump : UnityEngine.MonoBehaviour {
     public bool title;
     private UnityEngine.GameObject player;
     public bool tutorial;
-    public Jump() : base() {}
     private void Start() {
         this.Jumpse = (UnityEngine.AudioClip)UnityEngine.Resources.Load("jump08");
         this.rb = this.gameObject.GetComponent<UnityEngine.Rigidbody2D>();
         this.semanage = this.gameObject.GetComponent<SEManager>();
         this.groundjudge = this.gameObject.GetComponentInChildren<GroundJudge>();
         this.player = UnityEngine.GameObject.FindWithTag("Player");
-        return;
     }
     private void FixedUpdate() {
         if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.game || this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.auto || this.tutorial) {
@@ -338,17 +310,14 @@ public class Jump : UnityEngine.MonoBehaviour {
                 this.jumpjudge = false;
             }
         }
-        return;
     }
     private void JumpSE() {
         if (this.gameObject.name == "Charactor") {
             this.semanage.SEShot(this.Jumpse);
         }
-        return;
     }
     private void goaljump() {
         this.rb.velocity = new UnityEngine.Vector2(0f, 3.5f);
-        return;
     }
 }
 
@@ -357,19 +326,16 @@ public class JumpJudge : UnityEngine.MonoBehaviour {
     public bool frontblock;
     private Jump jump;
     private JumpJudge3 jj3;
-    public JumpJudge() : base() {}
     private void Start() {
         this.jump = this.GetComponentInParent<Jump>();
         this.jj3 = this.gameObject.GetComponentInChildren<JumpJudge3>();
         this.jump.jumpjudge = false;
-        return;
     }
     private void FixedUpdate() {
         if (this.stopjudge) {
-            ((UnityEngine.Behaviour)this.gameObject.GetComponent<UnityEngine.Collider2D>()).enabled = true;
+            this.gameObject.GetComponent<UnityEngine.Collider2D>().enabled = true;
             this.gameObject.GetComponentInParent<UnityEngine.Rigidbody2D>().WakeUp();
         }
-        return;
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
@@ -381,7 +347,6 @@ public class JumpJudge : UnityEngine.MonoBehaviour {
             }
             this.stopjudge = true;
         }
-        return;
     }
     private void OnTriggerExit2D(UnityEngine.Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
@@ -389,7 +354,6 @@ public class JumpJudge : UnityEngine.MonoBehaviour {
             this.frontblock = false;
             this.stopjudge = false;
         }
-        return;
     }
 }
 
@@ -398,11 +362,9 @@ public class JumpJudge2 : UnityEngine.MonoBehaviour {
     private GroundJudge gjc;
     private bool onBlock;
     private bool jumpflug;
-    public JumpJudge2() : base() {}
     private void Start() {
         this.jump = this.GetComponentInParent<Jump>();
         this.jumpflug = false;
-        return;
     }
     private void FixedUpdate() {
         if (!this.onBlock) {
@@ -415,36 +377,30 @@ public class JumpJudge2 : UnityEngine.MonoBehaviour {
         else {
             this.jumpflug = false;
         }
-        return;
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.onBlock = true;
         }
-        return;
     }
     private void OnTriggerExit2D(UnityEngine.Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.onBlock = false;
         }
-        return;
     }
 }
 
 public class JumpJudge3 : UnityEngine.MonoBehaviour {
     public bool CancelJump;
-    public JumpJudge3() : base() {}
     private void OnTriggerStay2D(UnityEngine.Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.CancelJump = true;
         }
-        return;
     }
     private void OnTriggerExit2D(UnityEngine.Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.CancelJump = false;
         }
-        return;
     }
 }
 
@@ -452,7 +408,6 @@ public class LoopPosition : UnityEngine.MonoBehaviour {
     public UnityEngine.Vector2 startpos;
     public UnityEngine.Vector2 endpos;
     public bool loop;
-    public LoopPosition() : base() {}
     private void Start() {
     }
     private void FixedUpdate() {
@@ -461,7 +416,6 @@ public class LoopPosition : UnityEngine.MonoBehaviour {
             this.GetComponent<UnityEngine.Animator>().SetBool("death", false);
             this.gameObject.transform.position = this.startpos;
         }
-        return;
     }
 }
 
@@ -485,7 +439,6 @@ public class Move : UnityEngine.MonoBehaviour {
     private UnityEngine.Vector2 prepos;
     private int fixcount;
     private int pausecount;
-    public Move() : base() {}
     private void Start() {
         this.player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
         this.gm = this.player.GetComponent<GameMode>();
@@ -500,7 +453,6 @@ public class Move : UnityEngine.MonoBehaviour {
         this.aroundgoal = false;
         this.fixcount = 1;
         this.pausecount = 20;
-        return;
     }
     private void FixedUpdate() {
         if (this.gm.gamemode == GameMode.Gamemode.auto || this.tutorial) {
@@ -524,7 +476,6 @@ public class Move : UnityEngine.MonoBehaviour {
         if (this.pausecount > 0) {
             this.pausecount--;
         }
-        return;
     }
     private void WalkChara() {
         if (!this.hit || this.gameObject.GetComponentInChildren<GroundJudge>().isGrouded || !this.gameObject.GetComponentInChildren<JumpJudge>().stopjudge) {
@@ -553,7 +504,6 @@ public class Move : UnityEngine.MonoBehaviour {
         if (this.gm.gamemode == GameMode.Gamemode.game) {
             this.Bugfix();
         }
-        return;
     }
     private void Bugfix() {
         if (!this.GetComponent<UnityEngine.Animator>().GetBool("pause") && !this.GetComponent<UnityEngine.Animator>().GetBool("stop")) {
@@ -576,7 +526,6 @@ public class Move : UnityEngine.MonoBehaviour {
         }
         this.prepos.x = this.gameObject.transform.position.x;
         this.prepos.y = this.gameObject.transform.position.y;
-        return;
     }
     private void StopChara() {
         this.bj = this.gameObject.GetComponentInChildren<BackJudge>();
@@ -586,11 +535,9 @@ public class Move : UnityEngine.MonoBehaviour {
         else {
             this.StopCancel();
         }
-        return;
     }
     private void StopAnimation() {
         this.GetComponent<UnityEngine.Animator>().SetBool("stop", true);
-        return;
     }
     private void AngleChange() {
         switch (this.vec) {
@@ -602,7 +549,6 @@ public class Move : UnityEngine.MonoBehaviour {
                 break;
         }
         this.gameObject.transform.rotation = this.ang;
-        return;
     }
     private void StopJudge() {
         this.jj = this.gameObject.GetComponentInChildren<JumpJudge>();
@@ -615,12 +561,10 @@ public class Move : UnityEngine.MonoBehaviour {
         else {
             this.StopCancel();
         }
-        return;
     }
     private void StopCancel() {
         this.isstop = false;
         this.GetComponent<UnityEngine.Animator>().SetBool("stop", false);
-        return;
     }
     private float PositionFix() {
         float remainder = this.gameObject.transform.position.x % this.speed;
@@ -646,7 +590,6 @@ public class Move : UnityEngine.MonoBehaviour {
                 }
             }
         }
-        return;
     }
     public void Change_Stop() {
         if (this.pausecount <= 0) {
@@ -662,19 +605,16 @@ public class Move : UnityEngine.MonoBehaviour {
                 this.gm.gamemode = GameMode.Gamemode.pause;
             }
         }
-        return;
     }
     private void OnCollisionStay2D(UnityEngine.Collision2D other) {
         if (other.transform.tag == "Block" || other.transform.tag == "Field") {
             this.hit = true;
         }
-        return;
     }
     private void OnCollisionExit2D(UnityEngine.Collision2D other) {
         if (other.transform.tag == "Block" || other.transform.tag == "Field") {
             this.hit = false;
         }
-        return;
     }
 }
 
@@ -688,7 +628,6 @@ public class ReturnJudge : UnityEngine.MonoBehaviour {
     private UnityEngine.GameObject groundjudge;
     private UnityEngine.GameObject frontjump;
     private UnityEngine.GameObject Charactor;
-    public ReturnJudge() : base() {}
     private void Start() {
         this.Charactor = this.gameObject.transform.parent.gameObject;
         foreach (UnityEngine.Transform child in this.Charactor.transform) {
@@ -706,7 +645,6 @@ public class ReturnJudge : UnityEngine.MonoBehaviour {
         this.bb = this.BackBlock;
         this.gj = this.groundjudge;
         this.rb = this.gameObject.GetComponentInParent<UnityEngine.Rigidbody2D>();
-        return;
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D other) {
         this.gjc = this.gj.GetComponent<GroundJudge>();
@@ -744,7 +682,6 @@ public class ReturnJudge : UnityEngine.MonoBehaviour {
             }
         }
         this.isreturn = false;
-        return;
     }
 }
 
@@ -753,11 +690,9 @@ public class RigidPause : UnityEngine.MonoBehaviour {
     private UnityEngine.Rigidbody2D rb;
     private bool pause;
     private UnityEngine.Vector2 vel;
-    public RigidPause() : base() {}
     private void Start() {
         this.player = UnityEngine.GameObject.FindWithTag("Player");
         this.rb = this.gameObject.GetComponent<UnityEngine.Rigidbody2D>();
-        return;
     }
     private void FixedUpdate() {
         if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.pause && !this.pause) {
@@ -779,16 +714,13 @@ public class RigidPause : UnityEngine.MonoBehaviour {
                 this.rb.velocity = this.vel;
             }
         }
-        return;
     }
     private void OnPauseGame() {
         this.vel = this.rb.velocity;
         this.rb.isKinematic = true;
-        return;
     }
     private void OnResumeGame() {
         this.rb.isKinematic = false;
         this.rb.velocity = this.vel;
-        return;
     }
 }

@@ -10,13 +10,11 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
     private UnityEngine.Vector2 prepos;
     private int fixcount;
     public bool is_stopping;
-    public Enemy0_Move() : base() {}
     private void Start() {
         this.player = UnityEngine.GameObject.FindWithTag("Player");
         this.gm = this.player.GetComponent<GameMode>();
         this.speed = 0.02f;
         this.fixcount = 1;
-        return;
     }
     private void FixedUpdate() {
         if (this.gm.gamemode == GameMode.Gamemode.game) {
@@ -33,7 +31,6 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
             this.GetComponent<UnityEngine.Animator>().SetBool("walk", false);
         }
         this.gameObject.GetComponentInParent<Enemy0_Move>().is_stopping = false;
-        return;
     }
     private void BugFix() {
         if (UnityEngine.Vector2.Distance(this.prepos, this.gameObject.transform.position) == 0f) {
@@ -54,7 +51,6 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
         }
         this.prepos.x = this.gameObject.transform.position.x;
         this.prepos.y = this.gameObject.transform.position.y;
-        return;
     }
     private void AngleChange() {
         switch (this.vec) {
@@ -66,7 +62,6 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
                 break;
         }
         this.gameObject.transform.rotation = this.ang;
-        return;
     }
     private float PositionFix() {
         float remainder = this.gameObject.transform.position.x % this.speed;
@@ -84,7 +79,6 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
 }
 
 public class Enemy0_Return : UnityEngine.MonoBehaviour {
-    public Enemy0_Return() : base() {}
     private void Start() {
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D other) {
@@ -97,12 +91,10 @@ public class Enemy0_Return : UnityEngine.MonoBehaviour {
                 this.gameObject.GetComponentInParent<Enemy0_Move>().vec *= -1;
             }
         }
-        return;
     }
 }
 
 public class Enemy_Return : UnityEngine.MonoBehaviour {
-    public Enemy_Return() : base() {}
     private void Start() {
     }
     private void OnCollision2D(UnityEngine.Collision2D other) {
@@ -112,7 +104,6 @@ public class Enemy_Return : UnityEngine.MonoBehaviour {
 public class Enemy_Stopanimation : UnityEngine.MonoBehaviour {
     private GameMode gm;
     private UnityEngine.GameObject player;
-    public Enemy_Stopanimation() : base() {}
     private void Start() {
         this.player = UnityEngine.GameObject.FindWithTag("Player");
         this.gm = this.player.GetComponent<GameMode>();
