@@ -1,24 +1,27 @@
-public class DeathJudge : UnityEngine.MonoBehaviour {
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DeathJudge : MonoBehaviour {
     public bool is_death;
-    private UnityEngine.GameObject player;
-    public UnityEngine.AudioClip deathse;
+    private GameObject player;
+    public AudioClip deathse;
     private int countdown;
     private int countdownfirstset;
     public bool tutorial;
-    private UnityEngine.GameObject tutorialchara;
-    private UnityEngine.GameObject CharaCenter;
+    private GameObject tutorialchara;
+    private GameObject CharaCenter;
     private void Start() {
         this.is_death = false;
         this.countdownfirstset = 75;
         this.countdown = this.countdownfirstset;
-        this.player = UnityEngine.GameObject.FindWithTag("Player");
-        this.CharaCenter = !this.tutorial ? UnityEngine.GameObject.Find("CharaCenter") : UnityEngine.GameObject.Find("TutorialCharaCenter");
+        this.player = GameObject.FindWithTag("Player");
+        this.CharaCenter = !this.tutorial ? GameObject.Find("CharaCenter") : GameObject.Find("TutorialCharaCenter");
     }
     private void Update() {
         if (!this.tutorial) {
             if (this.is_death && this.countdown >= 0) {
                 this.Invalid_ColRid();
-                UnityEngine.Time.timeScale = 1f;
+                Time.timeScale = 1f;
                 this.player.GetComponent<GameMode>().gamemode = GameMode.Gamemode.death;
                 this.Death_Animation();
                 this.countdown--;
@@ -34,89 +37,89 @@ public class DeathJudge : UnityEngine.MonoBehaviour {
                 this.countdown--;
                 if (this.countdown == 0) {
                     this.CreateTutorialChara();
-                    UnityEngine.Object.Destroy(this.gameObject);
+                    Destroy(this.gameObject);
                 }
             }
         }
     }
     private void CreateTutorialChara() {
-        this.tutorialchara = (UnityEngine.GameObject)UnityEngine.Resources.Load("TutorialCharactor");
-        UnityEngine.GameObject chara = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.tutorialchara, this.gameObject.GetComponent<LoopPosition>().startpos, UnityEngine.Quaternion.identity);
-        chara.transform.SetParent(UnityEngine.GameObject.Find("Tutorial").transform);
+        this.tutorialchara = (GameObject)Resources.Load("TutorialCharactor");
+        GameObject chara = (GameObject)Instantiate(this.tutorialchara, this.gameObject.GetComponent<LoopPosition>().startpos, Quaternion.identity);
+        chara.transform.SetParent(GameObject.Find("Tutorial").transform);
         chara.name = this.gameObject.name;
     }
     private void DeathSE() {
         this.gameObject.GetComponent<SEManager>().SEShot(this.deathse);
     }
     private void Invalid_ColRid() {
-        this.gameObject.GetComponent<UnityEngine.BoxCollider2D>().enabled = false;
-        foreach (UnityEngine.Transform child in this.transform) {
+        this.gameObject.GetComponent<BoxCollider2D>().enabled = false;
+        foreach (Transform child in this.transform) {
             if (child.name != "BlockJudge5(BackBlock)" && child.name != "CharaCenter" && child.name != "TutorialCharaCenter") {
-                child.gameObject.GetComponent<UnityEngine.BoxCollider2D>().enabled = false;
+                child.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             }
         }
-        this.gameObject.GetComponent<UnityEngine.Rigidbody2D>().isKinematic = true;
+        this.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
     }
     private void Death_Animation() {
         if (this.countdown == this.countdownfirstset) {
-            this.gameObject.GetComponent<UnityEngine.Animator>().SetBool("death", true);
+            this.gameObject.GetComponent<Animator>().SetBool("death", true);
             if (!this.tutorial) {
                 this.DeathSE();
             }
         }
         if (this.countdown <= this.countdownfirstset) {
             if (this.tutorial) {
-                this.CharaCenter = UnityEngine.GameObject.Find("TutorialCharaCenter");
+                this.CharaCenter = GameObject.Find("TutorialCharaCenter");
             }
-            this.transform.RotateAround(new UnityEngine.Vector3(this.CharaCenter.transform.position.x, this.CharaCenter.transform.position.y, 0f), this.transform.forward, UnityEngine.Time.deltaTime * 360f);
-            UnityEngine.Vector3 pos = this.gameObject.transform.position;
+            this.transform.RotateAround(new Vector3(this.CharaCenter.transform.position.x, this.CharaCenter.transform.position.y, 0f), this.transform.forward, Time.deltaTime * 360f);
+            Vector3 pos = this.gameObject.transform.position;
             pos.y -= 0.05f;
             this.gameObject.transform.position = pos;
         }
     }
 }
 
-public class EnemyJudge : UnityEngine.MonoBehaviour {
+public class EnemyJudge : MonoBehaviour {
     private void Start() {
     }
-    private void OnCollisionStay2D(UnityEngine.Collision2D other) {
+    private void OnCollisionStay2D(Collision2D other) {
         if (other.gameObject.tag == "Enemy") {
             this.gameObject.GetComponentInParent<DeathJudge>().is_death = true;
         }
     }
 }
 
-public class GetItem : UnityEngine.MonoBehaviour {
-    private UnityEngine.AudioClip itemse;
-    private UnityEngine.GameObject player;
+public class GetItem : MonoBehaviour {
+    private AudioClip itemse;
+    private GameObject player;
     private int maxitemcnt;
     public bool completeitem;
     private int itemcurrent;
-    private UnityEngine.GameObject item_max;
-    private UnityEngine.GameObject item_current;
+    private GameObject item_max;
+    private GameObject item_current;
     private void Start() {
-        UnityEngine.GameObject[] items = UnityEngine.GameObject.FindGameObjectsWithTag("Item");
+        GameObject[] items = GameObject.FindGameObjectsWithTag("Item");
         this.maxitemcnt = items.Length;
-        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.player = GameObject.FindWithTag("Player");
         if (this.player.GetComponent<GameMode>().gamemode != GameMode.Gamemode.auto) {
             this.itemcurrent = 0;
             this.completeitem = false;
-            this.item_current = UnityEngine.GameObject.Find("item_current");
-            this.item_max = UnityEngine.GameObject.Find("item_max");
-            UnityEngine.Sprite sprite = UnityEngine.Resources.Load<UnityEngine.Sprite>("item_" + this.maxitemcnt);
-            this.item_max.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-            this.itemse = (UnityEngine.AudioClip)UnityEngine.Resources.Load("ItemSE");
+            this.item_current = GameObject.Find("item_current");
+            this.item_max = GameObject.Find("item_max");
+            Sprite sprite = Resources.Load<Sprite>("item_" + this.maxitemcnt);
+            this.item_max.GetComponent<Image>().sprite = sprite;
+            this.itemse = (AudioClip)Resources.Load("ItemSE");
         }
     }
     private void Update() {
         if (this.player.GetComponent<GameMode>().gamemode != GameMode.Gamemode.auto) {
-            UnityEngine.Sprite sprite = UnityEngine.Resources.Load<UnityEngine.Sprite>("item_" + this.itemcurrent);
-            this.item_current.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+            Sprite sprite = Resources.Load<Sprite>("item_" + this.itemcurrent);
+            this.item_current.GetComponent<Image>().sprite = sprite;
         }
     }
-    private void OnTriggerEnter2D(UnityEngine.Collider2D other) {
+    private void OnTriggerEnter2D(Collider2D other) {
         if (other.tag == "Item") {
-            UnityEngine.Object.Destroy(other.gameObject);
+            Destroy(other.gameObject);
             this.PlaySE();
             this.itemcurrent++;
             if (this.maxitemcnt <= this.itemcurrent) {
@@ -129,12 +132,12 @@ public class GetItem : UnityEngine.MonoBehaviour {
     }
 }
 
-public class GoalJudge : UnityEngine.MonoBehaviour {
+public class GoalJudge : MonoBehaviour {
     private bool is_goal;
-    private UnityEngine.GameObject player;
+    private GameObject player;
     private GameMode gamemode;
     private int countdown;
-    public UnityEngine.AudioClip goalse;
+    public AudioClip goalse;
     public int stagenumber;
     private bool gotostory;
     private bool is_complete;
@@ -143,7 +146,7 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
     private void Start() {
         this.countdown = 140;
         this.is_goal = false;
-        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.player = GameObject.FindWithTag("Player");
         this.gamemode = this.player.GetComponent<GameMode>();
     }
     private void FixedUpdate() {
@@ -152,58 +155,58 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
         }
         if (this.countdown == 120) {
             this.GoalSE();
-            this.gameObject.GetComponentInParent<UnityEngine.Animator>().SetBool("goal", true);
+            this.gameObject.GetComponentInParent<Animator>().SetBool("goal", true);
         }
         if (this.countdown == 0) {
             if (this.stagenumber != 0) {
-                if (this.gameObject.GetComponent<GetItem>().completeitem || UnityEngine.PlayerPrefs.GetInt("Item" + this.stagenumber) == 2) {
-                    UnityEngine.PlayerPrefs.SetInt("Item" + this.stagenumber, 2);
+                if (this.gameObject.GetComponent<GetItem>().completeitem || PlayerPrefs.GetInt("Item" + this.stagenumber) == 2) {
+                    PlayerPrefs.SetInt("Item" + this.stagenumber, 2);
                 }
                 else {
-                    UnityEngine.PlayerPrefs.SetInt("Item" + this.stagenumber, 1);
+                    PlayerPrefs.SetInt("Item" + this.stagenumber, 1);
                 }
-                int stage = UnityEngine.PlayerPrefs.GetInt("Stage");
-                int world = UnityEngine.PlayerPrefs.GetInt("World");
+                int stage = PlayerPrefs.GetInt("Stage");
+                int world = PlayerPrefs.GetInt("World");
                 if (this.stagenumber == stage) {
                     if (stage < 64) {
-                        UnityEngine.PlayerPrefs.SetInt("Stage", stage + 1);
+                        PlayerPrefs.SetInt("Stage", stage + 1);
                     }
                     else {
-                        UnityEngine.PlayerPrefs.SetInt("ClearAllStage", 1);
+                        PlayerPrefs.SetInt("ClearAllStage", 1);
                     }
                     if ((stage + 1) % 8 == 1) {
                         if (stage != 64) {
                             this.gotostory = true;
                         }
                         if (stage < 56) {
-                            UnityEngine.PlayerPrefs.SetInt("World", world + 1);
+                            PlayerPrefs.SetInt("World", world + 1);
                         }
                     }
                 }
                 if (stage == 57 && world == 7) {
                     for (int i = 1; i <= 56; i++) {
-                        if (UnityEngine.PlayerPrefs.GetInt("Item" + i) != 2) {
+                        if (PlayerPrefs.GetInt("Item" + i) != 2) {
                             break;
                         }
                         if (i == 56) {
-                            UnityEngine.PlayerPrefs.SetInt("World", 8);
+                            PlayerPrefs.SetInt("World", 8);
                         }
                     }
                 }
-                if (UnityEngine.PlayerPrefs.GetInt("ClearAllStage") == 1 && UnityEngine.PlayerPrefs.GetInt("WatchLast") != 1) {
+                if (PlayerPrefs.GetInt("ClearAllStage") == 1 && PlayerPrefs.GetInt("WatchLast") != 1) {
                     for (int j = 1; j <= 64; j++) {
-                        if (UnityEngine.PlayerPrefs.GetInt("Item" + j) != 2) {
+                        if (PlayerPrefs.GetInt("Item" + j) != 2) {
                             break;
                         }
                         if (j == 64) {
-                            UnityEngine.PlayerPrefs.SetInt("ItemComplete", 1);
+                            PlayerPrefs.SetInt("ItemComplete", 1);
                             this.is_complete = true;
                         }
                     }
                 }
             }
-            if (this.gotostory && UnityEngine.PlayerPrefs.GetInt("Story" + (this.stagenumber / 8)) != 1) {
-                UnityEngine.PlayerPrefs.SetInt("Story" + (this.stagenumber / 8), 1);
+            if (this.gotostory && PlayerPrefs.GetInt("Story" + (this.stagenumber / 8)) != 1) {
+                PlayerPrefs.SetInt("Story" + (this.stagenumber / 8), 1);
                 FadeManager.Instance.LoadLevel("Story" + (this.stagenumber / 8), 0.35f);
             }
             else {
@@ -220,38 +223,38 @@ public class GoalJudge : UnityEngine.MonoBehaviour {
                 }
             }
         }
-        if (this.stagenumber == 0 && this.tutorialend && UnityEngine.GameObject.Find("BundleManager").GetComponent<LoadBundle_Stage>().loadprogress == 1f && !this.tutorial_scenechange) {
+        if (this.stagenumber == 0 && this.tutorialend && GameObject.Find("BundleManager").GetComponent<LoadBundle_Stage>().loadprogress == 1f && !this.tutorial_scenechange) {
             this.tutorial_scenechange = true;
             FadeManager.Instance.LoadLevel("Map", 0.1f);
         }
     }
     public void goaljump() {
     }
-    private void OnTriggerEnter2D(UnityEngine.Collider2D other) {
+    private void OnTriggerEnter2D(Collider2D other) {
     }
     private void GoalSE() {
         this.gameObject.GetComponentInParent<SEManager>().SEShot(this.goalse);
     }
-    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+    private void OnTriggerStay2D(Collider2D other) {
         if (other.transform.name == "AroundGoal") {
             this.gameObject.GetComponentInParent<Move>().aroundgoal = true;
-            UnityEngine.Time.timeScale = 1f;
+            Time.timeScale = 1f;
         }
         if (other.tag == "Goal" && this.gameObject.transform.parent.GetComponentInChildren<GroundJudge>().isGrouded) {
             this.is_goal = true;
             this.gameObject.GetComponentInParent<DeathJudge>().enabled = false;
-            this.gameObject.GetComponentInParent<UnityEngine.Animator>().SetBool("pause", true);
+            this.gameObject.GetComponentInParent<Animator>().SetBool("pause", true);
             this.gamemode.gamemode = GameMode.Gamemode.goal;
         }
     }
-    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+    private void OnTriggerExit2D(Collider2D other) {
         if (other.transform.name == "AroundGoal") {
             this.gameObject.GetComponentInParent<Move>().aroundgoal = false;
         }
     }
 }
 
-public class GroundJudge : UnityEngine.MonoBehaviour {
+public class GroundJudge : MonoBehaviour {
     public bool isGrouded;
     private bool grndout;
     private void Start() {
@@ -267,7 +270,7 @@ public class GroundJudge : UnityEngine.MonoBehaviour {
         }
         this.grndout = true;
     }
-    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+    private void OnTriggerStay2D(Collider2D other) {
         if (other.tag == "Block") {
             this.grndout = false;
         }
@@ -277,35 +280,35 @@ public class GroundJudge : UnityEngine.MonoBehaviour {
     }
 }
 
-public class Jump : UnityEngine.MonoBehaviour {
+public class Jump : MonoBehaviour {
     private GroundJudge groundjudge;
     public bool jumpjudge;
-    private UnityEngine.Rigidbody2D rb;
+    private Rigidbody2D rb;
     private SEManager semanage;
-    private UnityEngine.AudioClip Jumpse;
+    private AudioClip Jumpse;
     public bool title;
-    private UnityEngine.GameObject player;
+    private GameObject player;
     public bool tutorial;
     private void Start() {
-        this.Jumpse = (UnityEngine.AudioClip)UnityEngine.Resources.Load("jump08");
-        this.rb = this.gameObject.GetComponent<UnityEngine.Rigidbody2D>();
+        this.Jumpse = (AudioClip)Resources.Load("jump08");
+        this.rb = this.gameObject.GetComponent<Rigidbody2D>();
         this.semanage = this.gameObject.GetComponent<SEManager>();
         this.groundjudge = this.gameObject.GetComponentInChildren<GroundJudge>();
-        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.player = GameObject.FindWithTag("Player");
     }
     private void FixedUpdate() {
         if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.game || this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.auto || this.tutorial) {
-            UnityEngine.Physics2D.gravity = new UnityEngine.Vector3(0f, -9.81f);
-            if (this.groundjudge.isGrouded && this.gameObject.GetComponent<UnityEngine.Rigidbody2D>().velocity == UnityEngine.Vector2.zero) {
-                if (!this.jumpjudge || this.GetComponent<UnityEngine.Animator>().GetBool("jump")) {
-                    this.GetComponent<UnityEngine.Animator>().SetBool("jump", false);
+            Physics2D.gravity = new Vector3(0f, -9.81f);
+            if (this.groundjudge.isGrouded && this.gameObject.GetComponent<Rigidbody2D>().velocity == Vector2.zero) {
+                if (!this.jumpjudge || this.GetComponent<Animator>().GetBool("jump")) {
+                    this.GetComponent<Animator>().SetBool("jump", false);
                 }
                 else {
                     if (!this.title) {
                         this.JumpSE();
                     }
-                    this.rb.velocity = new UnityEngine.Vector2(0f, 5f);
-                    this.GetComponent<UnityEngine.Animator>().SetBool("jump", true);
+                    this.rb.velocity = new Vector2(0f, 5f);
+                    this.GetComponent<Animator>().SetBool("jump", true);
                 }
                 this.jumpjudge = false;
             }
@@ -317,11 +320,11 @@ public class Jump : UnityEngine.MonoBehaviour {
         }
     }
     private void goaljump() {
-        this.rb.velocity = new UnityEngine.Vector2(0f, 3.5f);
+        this.rb.velocity = new Vector2(0f, 3.5f);
     }
 }
 
-public class JumpJudge : UnityEngine.MonoBehaviour {
+public class JumpJudge : MonoBehaviour {
     public bool stopjudge;
     public bool frontblock;
     private Jump jump;
@@ -333,11 +336,11 @@ public class JumpJudge : UnityEngine.MonoBehaviour {
     }
     private void FixedUpdate() {
         if (this.stopjudge) {
-            this.gameObject.GetComponent<UnityEngine.Collider2D>().enabled = true;
-            this.gameObject.GetComponentInParent<UnityEngine.Rigidbody2D>().WakeUp();
+            this.gameObject.GetComponent<Collider2D>().enabled = true;
+            this.gameObject.GetComponentInParent<Rigidbody2D>().WakeUp();
         }
     }
-    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+    private void OnTriggerStay2D(Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             if (!this.jj3.CancelJump) {
                 this.jump.jumpjudge = true;
@@ -348,7 +351,7 @@ public class JumpJudge : UnityEngine.MonoBehaviour {
             this.stopjudge = true;
         }
     }
-    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+    private void OnTriggerExit2D(Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.jump.jumpjudge = false;
             this.frontblock = false;
@@ -357,7 +360,7 @@ public class JumpJudge : UnityEngine.MonoBehaviour {
     }
 }
 
-public class JumpJudge2 : UnityEngine.MonoBehaviour {
+public class JumpJudge2 : MonoBehaviour {
     private Jump jump;
     private GroundJudge gjc;
     private bool onBlock;
@@ -378,74 +381,74 @@ public class JumpJudge2 : UnityEngine.MonoBehaviour {
             this.jumpflug = false;
         }
     }
-    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+    private void OnTriggerStay2D(Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.onBlock = true;
         }
     }
-    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+    private void OnTriggerExit2D(Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.onBlock = false;
         }
     }
 }
 
-public class JumpJudge3 : UnityEngine.MonoBehaviour {
+public class JumpJudge3 : MonoBehaviour {
     public bool CancelJump;
-    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+    private void OnTriggerStay2D(Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.CancelJump = true;
         }
     }
-    private void OnTriggerExit2D(UnityEngine.Collider2D other) {
+    private void OnTriggerExit2D(Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field") {
             this.CancelJump = false;
         }
     }
 }
 
-public class LoopPosition : UnityEngine.MonoBehaviour {
-    public UnityEngine.Vector2 startpos;
-    public UnityEngine.Vector2 endpos;
+public class LoopPosition : MonoBehaviour {
+    public Vector2 startpos;
+    public Vector2 endpos;
     public bool loop;
     private void Start() {
     }
     private void FixedUpdate() {
         if (this.gameObject.transform.position.x > this.endpos.x && this.loop) {
             this.gameObject.GetComponent<DeathJudge>().is_death = false;
-            this.GetComponent<UnityEngine.Animator>().SetBool("death", false);
+            this.GetComponent<Animator>().SetBool("death", false);
             this.gameObject.transform.position = this.startpos;
         }
     }
 }
 
-public class Move : UnityEngine.MonoBehaviour {
+public class Move : MonoBehaviour {
     private bool hit;
     private bool moveflug;
     private bool isstop;
     public bool aroundgoal;
-    private UnityEngine.Vector3 walk;
+    private Vector3 walk;
     private float speed;
     public float AutoModespeed;
     public bool tutorial;
     public int vec;
-    private UnityEngine.Quaternion ang;
+    private Quaternion ang;
     private float fixedx;
     private BackJudge bj;
     private JumpJudge jj;
     private GameMode gm;
-    private UnityEngine.GameObject player;
-    private UnityEngine.GameObject MoveCamera;
-    private UnityEngine.Vector2 prepos;
+    private GameObject player;
+    private GameObject MoveCamera;
+    private Vector2 prepos;
     private int fixcount;
     private int pausecount;
     private void Start() {
-        this.player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
+        this.player = GameObject.FindGameObjectWithTag("Player");
         this.gm = this.player.GetComponent<GameMode>();
         if (this.gm.gamemode == GameMode.Gamemode.auto || this.tutorial) {
-            this.GetComponent<UnityEngine.Animator>().SetBool("pause", false);
+            this.GetComponent<Animator>().SetBool("pause", false);
         }
-        this.MoveCamera = UnityEngine.GameObject.Find("MoveCamera");
+        this.MoveCamera = GameObject.Find("MoveCamera");
         this.hit = false;
         this.moveflug = true;
         this.speed = 0.02f;
@@ -464,8 +467,8 @@ public class Move : UnityEngine.MonoBehaviour {
         else {
             this.gm = this.player.GetComponent<GameMode>();
             if (this.gm.gamemode == GameMode.Gamemode.game) {
-                if (this.GetComponent<UnityEngine.Animator>().GetBool("pause")) {
-                    this.GetComponent<UnityEngine.Animator>().SetBool("pause", false);
+                if (this.GetComponent<Animator>().GetBool("pause")) {
+                    this.GetComponent<Animator>().SetBool("pause", false);
                 }
                 this.WalkChara();
                 if (this.gameObject.tag == "Charactor") {
@@ -480,17 +483,17 @@ public class Move : UnityEngine.MonoBehaviour {
     private void WalkChara() {
         if (!this.hit || this.gameObject.GetComponentInChildren<GroundJudge>().isGrouded || !this.gameObject.GetComponentInChildren<JumpJudge>().stopjudge) {
             this.fixedx = this.PositionFix();
-            this.walk = new UnityEngine.Vector3(this.vec * this.speed - this.fixedx, 0f, 0f);
+            this.walk = new Vector3(this.vec * this.speed - this.fixedx, 0f, 0f);
             if (this.gm.gamemode == GameMode.Gamemode.auto) {
                 if (this.AutoModespeed == 0f) {
-                    this.gameObject.GetComponent<UnityEngine.Animator>().speed = 1f;
-                    this.gameObject.GetComponent<UnityEngine.Animator>().SetBool("pause", true);
+                    this.gameObject.GetComponent<Animator>().speed = 1f;
+                    this.gameObject.GetComponent<Animator>().SetBool("pause", true);
                 }
                 else {
-                    this.gameObject.GetComponent<UnityEngine.Animator>().speed = this.AutoModespeed / 0.02f;
-                    this.gameObject.GetComponent<UnityEngine.Animator>().SetBool("pause", false);
+                    this.gameObject.GetComponent<Animator>().speed = this.AutoModespeed / 0.02f;
+                    this.gameObject.GetComponent<Animator>().SetBool("pause", false);
                 }
-                this.walk = new UnityEngine.Vector3(this.AutoModespeed * this.vec - this.fixedx, 0f, 0f);
+                this.walk = new Vector3(this.AutoModespeed * this.vec - this.fixedx, 0f, 0f);
             }
             this.AngleChange();
             if (this.moveflug && !this.isstop) {
@@ -506,8 +509,8 @@ public class Move : UnityEngine.MonoBehaviour {
         }
     }
     private void Bugfix() {
-        if (!this.GetComponent<UnityEngine.Animator>().GetBool("pause") && !this.GetComponent<UnityEngine.Animator>().GetBool("stop")) {
-            if (UnityEngine.Vector2.Distance(this.prepos, this.gameObject.transform.position) == 0f) {
+        if (!this.GetComponent<Animator>().GetBool("pause") && !this.GetComponent<Animator>().GetBool("stop")) {
+            if (Vector2.Distance(this.prepos, this.gameObject.transform.position) == 0f) {
                 this.fixcount--;
             }
             else {
@@ -515,11 +518,11 @@ public class Move : UnityEngine.MonoBehaviour {
             }
             if (this.fixcount == 0) {
                 if (this.gameObject.transform.rotation.eulerAngles.y < 1f) {
-                    this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(-0.03f, 0f, 0f);
+                    this.gameObject.transform.position = this.gameObject.transform.position + new Vector3(-0.03f, 0f, 0f);
                 }
                 else {
                     if (this.gameObject.transform.rotation.eulerAngles.y > 179f) {
-                        this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(0.03f, 0f, 0f);
+                        this.gameObject.transform.position = this.gameObject.transform.position + new Vector3(0.03f, 0f, 0f);
                     }
                 }
             }
@@ -537,15 +540,15 @@ public class Move : UnityEngine.MonoBehaviour {
         }
     }
     private void StopAnimation() {
-        this.GetComponent<UnityEngine.Animator>().SetBool("stop", true);
+        this.GetComponent<Animator>().SetBool("stop", true);
     }
     private void AngleChange() {
         switch (this.vec) {
             case 1:
-                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 0f, 0f);
+                this.ang.eulerAngles = new Vector3(0f, 0f, 0f);
                 break;
             case -1:
-                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 180f, 0f);
+                this.ang.eulerAngles = new Vector3(0f, 180f, 0f);
                 break;
         }
         this.gameObject.transform.rotation = this.ang;
@@ -564,7 +567,7 @@ public class Move : UnityEngine.MonoBehaviour {
     }
     private void StopCancel() {
         this.isstop = false;
-        this.GetComponent<UnityEngine.Animator>().SetBool("stop", false);
+        this.GetComponent<Animator>().SetBool("stop", false);
     }
     private float PositionFix() {
         float remainder = this.gameObject.transform.position.x % this.speed;
@@ -581,12 +584,12 @@ public class Move : UnityEngine.MonoBehaviour {
     }
     public void Change_Hispeed() {
         if (this.gm.gamemode != GameMode.Gamemode.death) {
-            if (!this.aroundgoal && UnityEngine.Time.timeScale == 1f) {
-                UnityEngine.Time.timeScale = 2f;
+            if (!this.aroundgoal && Time.timeScale == 1f) {
+                Time.timeScale = 2f;
             }
             else {
-                if (this.aroundgoal || UnityEngine.Time.timeScale == 2f) {
-                    UnityEngine.Time.timeScale = 1f;
+                if (this.aroundgoal || Time.timeScale == 2f) {
+                    Time.timeScale = 1f;
                 }
             }
         }
@@ -596,41 +599,41 @@ public class Move : UnityEngine.MonoBehaviour {
             this.pausecount = 20;
             if (this.gm.gamemode != GameMode.Gamemode.game) {
                 if (this.gm.gamemode == GameMode.Gamemode.pause) {
-                    this.MoveCamera.GetComponent<UnityEngine.Camera>().depth = -3f;
+                    this.MoveCamera.GetComponent<Camera>().depth = -3f;
                     this.gm.gamemode = GameMode.Gamemode.game;
                 }
             }
             else {
-                this.MoveCamera.GetComponent<UnityEngine.Camera>().depth = -1f;
+                this.MoveCamera.GetComponent<Camera>().depth = -1f;
                 this.gm.gamemode = GameMode.Gamemode.pause;
             }
         }
     }
-    private void OnCollisionStay2D(UnityEngine.Collision2D other) {
+    private void OnCollisionStay2D(Collision2D other) {
         if (other.transform.tag == "Block" || other.transform.tag == "Field") {
             this.hit = true;
         }
     }
-    private void OnCollisionExit2D(UnityEngine.Collision2D other) {
+    private void OnCollisionExit2D(Collision2D other) {
         if (other.transform.tag == "Block" || other.transform.tag == "Field") {
             this.hit = false;
         }
     }
 }
 
-public class ReturnJudge : UnityEngine.MonoBehaviour {
+public class ReturnJudge : MonoBehaviour {
     private bool isreturn;
-    private UnityEngine.GameObject gj;
-    private UnityEngine.GameObject bb;
+    private GameObject gj;
+    private GameObject bb;
     private GroundJudge gjc;
-    private UnityEngine.Rigidbody2D rb;
-    private UnityEngine.GameObject BackBlock;
-    private UnityEngine.GameObject groundjudge;
-    private UnityEngine.GameObject frontjump;
-    private UnityEngine.GameObject Charactor;
+    private Rigidbody2D rb;
+    private GameObject BackBlock;
+    private GameObject groundjudge;
+    private GameObject frontjump;
+    private GameObject Charactor;
     private void Start() {
         this.Charactor = this.gameObject.transform.parent.gameObject;
-        foreach (UnityEngine.Transform child in this.Charactor.transform) {
+        foreach (Transform child in this.Charactor.transform) {
             if (child.name == "BlockJudge5(BackBlock)") {
                 this.BackBlock = child.gameObject;
             }
@@ -644,9 +647,9 @@ public class ReturnJudge : UnityEngine.MonoBehaviour {
         this.isreturn = false;
         this.bb = this.BackBlock;
         this.gj = this.groundjudge;
-        this.rb = this.gameObject.GetComponentInParent<UnityEngine.Rigidbody2D>();
+        this.rb = this.gameObject.GetComponentInParent<Rigidbody2D>();
     }
-    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+    private void OnTriggerStay2D(Collider2D other) {
         this.gjc = this.gj.GetComponent<GroundJudge>();
         if (this.gameObject.transform.parent.tag == "Enemy" && other.tag == "Enemy" || (other.tag == "Block" || other.tag == "Field")) {
             if (this.gjc.isGrouded && (this.rb.velocity.y <= 0f && !this.isreturn)) {
@@ -685,29 +688,29 @@ public class ReturnJudge : UnityEngine.MonoBehaviour {
     }
 }
 
-public class RigidPause : UnityEngine.MonoBehaviour {
-    private UnityEngine.GameObject player;
-    private UnityEngine.Rigidbody2D rb;
+public class RigidPause : MonoBehaviour {
+    private GameObject player;
+    private Rigidbody2D rb;
     private bool pause;
-    private UnityEngine.Vector2 vel;
+    private Vector2 vel;
     private void Start() {
-        this.player = UnityEngine.GameObject.FindWithTag("Player");
-        this.rb = this.gameObject.GetComponent<UnityEngine.Rigidbody2D>();
+        this.player = GameObject.FindWithTag("Player");
+        this.rb = this.gameObject.GetComponent<Rigidbody2D>();
     }
     private void FixedUpdate() {
         if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.pause && !this.pause) {
             if (this.gameObject.tag != "Block" && this.gameObject.tag != "CarryBlock") {
-                this.GetComponent<UnityEngine.Animator>().speed = 0f;
+                this.GetComponent<Animator>().speed = 0f;
             }
             this.pause = true;
             this.vel = this.rb.velocity;
-            this.rb.velocity = UnityEngine.Vector2.zero;
+            this.rb.velocity = Vector2.zero;
             this.rb.gravityScale = 0f;
         }
         else {
             if (this.player.GetComponent<GameMode>().gamemode == GameMode.Gamemode.game && this.pause) {
                 if (this.gameObject.tag != "Block" && this.gameObject.tag != "CarryBlock") {
-                    this.GetComponent<UnityEngine.Animator>().speed = 1f;
+                    this.GetComponent<Animator>().speed = 1f;
                 }
                 this.pause = false;
                 this.rb.gravityScale = 1f;

@@ -1,39 +1,41 @@
-public class Enemy0_Move : UnityEngine.MonoBehaviour {
+using UnityEngine;
+
+public class Enemy0_Move : MonoBehaviour {
     public int vec;
     public float speed;
-    private UnityEngine.Vector3 walk;
-    private UnityEngine.Quaternion ang;
+    private Vector3 walk;
+    private Quaternion ang;
     private float fixedx;
-    private UnityEngine.GameObject player;
+    private GameObject player;
     private GameMode gm;
-    private UnityEngine.GameObject Enemy;
-    private UnityEngine.Vector2 prepos;
+    private GameObject Enemy;
+    private Vector2 prepos;
     private int fixcount;
     public bool is_stopping;
     private void Start() {
-        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.player = GameObject.FindWithTag("Player");
         this.gm = this.player.GetComponent<GameMode>();
         this.speed = 0.02f;
         this.fixcount = 1;
     }
     private void FixedUpdate() {
         if (this.gm.gamemode == GameMode.Gamemode.game) {
-            this.GetComponent<UnityEngine.Animator>().SetBool("walk", true);
+            this.GetComponent<Animator>().SetBool("walk", true);
             this.fixedx = this.PositionFix();
             if (!this.is_stopping) {
-                this.walk = new UnityEngine.Vector3(this.vec * this.speed - this.fixedx, 0f, 0f);
+                this.walk = new Vector3(this.vec * this.speed - this.fixedx, 0f, 0f);
             }
             this.gameObject.transform.position = this.gameObject.transform.position + this.walk;
             this.BugFix();
             this.AngleChange();
         }
         else {
-            this.GetComponent<UnityEngine.Animator>().SetBool("walk", false);
+            this.GetComponent<Animator>().SetBool("walk", false);
         }
         this.gameObject.GetComponentInParent<Enemy0_Move>().is_stopping = false;
     }
     private void BugFix() {
-        if (UnityEngine.Vector2.Distance(this.prepos, this.gameObject.transform.position) == 0f) {
+        if (Vector2.Distance(this.prepos, this.gameObject.transform.position) == 0f) {
             this.fixcount--;
         }
         else {
@@ -41,11 +43,11 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
         }
         if (this.fixcount == 0) {
             if (this.gameObject.transform.rotation.eulerAngles.y < 1f) {
-                this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(-0.08f, 0f, 0f);
+                this.gameObject.transform.position = this.gameObject.transform.position + new Vector3(-0.08f, 0f, 0f);
             }
             else {
                 if (this.gameObject.transform.rotation.eulerAngles.y > 179f) {
-                    this.gameObject.transform.position = this.gameObject.transform.position + new UnityEngine.Vector3(0.08f, 0f, 0f);
+                    this.gameObject.transform.position = this.gameObject.transform.position + new Vector3(0.08f, 0f, 0f);
                 }
             }
         }
@@ -55,10 +57,10 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
     private void AngleChange() {
         switch (this.vec) {
             case 1:
-                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 0f, 0f);
+                this.ang.eulerAngles = new Vector3(0f, 0f, 0f);
                 break;
             case -1:
-                this.ang.eulerAngles = new UnityEngine.Vector3(0f, 180f, 0f);
+                this.ang.eulerAngles = new Vector3(0f, 180f, 0f);
                 break;
         }
         this.gameObject.transform.rotation = this.ang;
@@ -78,13 +80,13 @@ public class Enemy0_Move : UnityEngine.MonoBehaviour {
     }
 }
 
-public class Enemy0_Return : UnityEngine.MonoBehaviour {
+public class Enemy0_Return : MonoBehaviour {
     private void Start() {
     }
-    private void OnTriggerStay2D(UnityEngine.Collider2D other) {
+    private void OnTriggerStay2D(Collider2D other) {
         if (other.tag == "Block" || other.tag == "Field" || other.tag == "Enemy") {
             this.gameObject.GetComponentInParent<Enemy0_Move>().is_stopping = true;
-            foreach (UnityEngine.Transform child in this.gameObject.transform.parent) {
+            foreach (Transform child in this.gameObject.transform.parent) {
                 if (child.name != "EnemyGroundJudge" || !child.gameObject.GetComponent<GroundJudge>().isGrouded) {
                     continue;
                 }
@@ -94,26 +96,26 @@ public class Enemy0_Return : UnityEngine.MonoBehaviour {
     }
 }
 
-public class Enemy_Return : UnityEngine.MonoBehaviour {
+public class Enemy_Return : MonoBehaviour {
     private void Start() {
     }
-    private void OnCollision2D(UnityEngine.Collision2D other) {
+    private void OnCollision2D(Collision2D other) {
     }
 }
 
-public class Enemy_Stopanimation : UnityEngine.MonoBehaviour {
+public class Enemy_Stopanimation : MonoBehaviour {
     private GameMode gm;
-    private UnityEngine.GameObject player;
+    private GameObject player;
     private void Start() {
-        this.player = UnityEngine.GameObject.FindWithTag("Player");
+        this.player = GameObject.FindWithTag("Player");
         this.gm = this.player.GetComponent<GameMode>();
     }
     private void FixedUpdate() {
         if (this.gm.gamemode != GameMode.Gamemode.game) {
-            this.gameObject.GetComponent<UnityEngine.Animator>().speed = 0f;
+            this.gameObject.GetComponent<Animator>().speed = 0f;
         }
         else {
-            this.gameObject.GetComponent<UnityEngine.Animator>().speed = 1f;
+            this.gameObject.GetComponent<Animator>().speed = 1f;
         }
     }
 }
