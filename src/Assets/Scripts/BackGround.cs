@@ -6,7 +6,7 @@ public class BGOverSelect:MonoBehaviour{
 	GameObject objjudge;
 	void Start(){
 		objjudge = GameObject.Find ("ObjectJudge");
-		bg_over = (Sprite)Resources.Load<Sprite> ("bg_over_"+((objjudge.GetComponent<GoalJudge> ().stagenumber-1)/8+1));
+		bg_over = Resources.Load<Sprite> ("bg_over_"+((objjudge.GetComponent<GoalJudge> ().stagenumber-1)/8+1));
 		this.gameObject.GetComponent<SpriteRenderer> ().sprite = bg_over;
 	}
 }
@@ -50,12 +50,12 @@ public class BackGroundSelect : MonoBehaviour{
 			} else {
 				rnd = 1;
 			}
-			background = (Sprite)Resources.Load<Sprite> ("bg_"+rnd);
+			background = Resources.Load<Sprite> ("bg_"+rnd);
 			
 		}else if(story==false){
 			objjudge = GameObject.Find("ObjectJudge");
 			int world = 1+(objjudge.GetComponent<GoalJudge>().stagenumber-1)/8;
-			background = (Sprite)Resources.Load<Sprite>("bg_"+world);
+			background = Resources.Load<Sprite>("bg_"+world);
 		}
 
 		foreach (Transform child in transform){
@@ -100,9 +100,9 @@ public class BackOfBackSelect : MonoBehaviour{
 	void Start () {
 		objjudge = GameObject.Find ("ObjectJudge");
 		if (Application.loadedLevelName == "Message") {
-			background = (Sprite)Resources.Load<Sprite> ("pause_back" + 1);
+			background = Resources.Load<Sprite> ("pause_back" + 1);
 		} else {
-			background = (Sprite)Resources.Load<Sprite> ("pause_back" + ((objjudge.GetComponent<GoalJudge> ().stagenumber - 1) / 8 + 1));
+			background = Resources.Load<Sprite> ("pause_back" + ((objjudge.GetComponent<GoalJudge> ().stagenumber - 1) / 8 + 1));
 
 		}
 		foreach (Transform obj in transform){

@@ -29,7 +29,7 @@ public class CharactorSpeedManager : MonoBehaviour
 			} else if (count == 0) {
 				if (nextspeed == 0) {
 					Time.timeScale = 1f;
-					FadeManager.Instance.LoadLevel ((string)PlayerPrefs.GetString ("Lastscene"), 0.35f);
+					FadeManager.Instance.LoadLevel (PlayerPrefs.GetString ("Lastscene"), 0.35f);
 				}
 				move.AutoModespeed = nextspeed;
 				Destroy (this.gameObject);

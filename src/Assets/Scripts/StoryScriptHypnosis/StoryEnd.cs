@@ -13,9 +13,9 @@ public class StoryEnd : MonoBehaviour
 	    if (other.tag == "Charactor") {
 			Time.timeScale = 1f;
 			if (Application.loadedLevelName == "Credit") {
-				FadeManager.Instance.LoadLevel ((string)PlayerPrefs.GetString ("Lastscene"), 3f);
+				FadeManager.Instance.LoadLevel (PlayerPrefs.GetString ("Lastscene"), 3f);
 			} else {
-				FadeManager.Instance.LoadLevel ((string)PlayerPrefs.GetString ("Lastscene"), 0.35f);
+				FadeManager.Instance.LoadLevel (PlayerPrefs.GetString ("Lastscene"), 0.35f);
 			}
 	    }
 	}

@@ -29,7 +29,7 @@ public class StoryEndManager : MonoBehaviour
 				PlayerPrefs.SetInt ("WatchStory7", 1);
 				FadeManager.Instance.LoadLevel ("Credit", 2.9f);
 			} else {
-				FadeManager.Instance.LoadLevel ((string)PlayerPrefs.GetString ("Lastscene"), 0.35f);
+				FadeManager.Instance.LoadLevel (PlayerPrefs.GetString ("Lastscene"), 0.35f);
 			}
 		}
 	}

@@ -28,7 +28,7 @@ public class ButtonPush : MonoBehaviour {
 	{
 		if (on_switch)
 		{
-			(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sprite = switch_on;
+			gameObject.GetComponent<SpriteRenderer>().sprite = switch_on;
 		}
 	}
 	//============================
