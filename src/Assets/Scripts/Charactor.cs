@@ -490,7 +490,7 @@ public class Move : MonoBehaviour {
                     this.gameObject.GetComponent<Animator>().SetBool("pause", true);
                 }
                 else {
-                    this.gameObject.GetComponent<Animator>().speed = this.AutoModespeed / 0.02f;
+                    this.gameObject.GetComponent<Animator>().speed = this.AutoModespeed / this.speed;
                     this.gameObject.GetComponent<Animator>().SetBool("pause", false);
                 }
                 this.walk = new Vector3(this.AutoModespeed * this.vec - this.fixedx, 0f, 0f);
